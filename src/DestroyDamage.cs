@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyDamage : MonoBehaviour
+{
+    public void RemoveDamage()
+    {
+        Destroy(gameObject);
+    }
+}
