@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DatabaseInformation;
+using static DatabaseInformation;
 using UnityEngine;
 
 /// <summary>

@@ -1,0 +1,153 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using Microsoft.Data.Sqlite;
+using UnityEngine;
+
+namespace Host {
+
+    // Plays Unity's part: packs the streaming assets, registers the scenes, loads MainMenu and
+    // carries out the typed commands.
+    public static class Game {
+
+        public static void Start(string dataFolder, int seed) {
+            Engine.Reset();
+            Directory.CreateDirectory(dataFolder);
+            Application.persistentDataPath = Path.GetFullPath(dataFolder);
+            Application.streamingAssetsPath = Path.Combine(Application.persistentDataPath, "StreamingAssets");
+            PackDatabase(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "PNamNam.sql"), Path.Combine(Application.streamingAssetsPath, "PNamNam.db"));
+            UnityEngine.Random.seed = seed;
+            Engine.RegisterScene("MainMenu", MainMenuScene.Build);
+            Engine.RegisterScene("GamePlay", GamePlayScene.Build);
+            Engine.RegisterScene("Story", StoryScene.Build);
+            Engine.RegisterScene("Ending", EndingScene.Build);
+            Engine.LoadScene("MainMenu");
+            Engine.Frame();
+        }
+
+        // Builds the bundled database from its SQL text, as the build would pack it.
+        static void PackDatabase(string sqlFile, string dbFile) {
+            Directory.CreateDirectory(Path.GetDirectoryName(dbFile));
+            File.Delete(dbFile);
+            using (SqliteConnection c = new SqliteConnection("Data Source=" + dbFile + ";Pooling=False")) {
+                c.Open();
+                SqliteCommand cmd = c.CreateCommand();
+                cmd.CommandText = File.ReadAllText(sqlFile);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        // Runs one command line; false once the user quits.
+        public static bool Run(string line) {
+            string[] w = line.Trim().Split(new char[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0) return true;
+            switch (w[0]) {
+                case "click": {
+                    GameObject go = Resolve(w[1]);
+                    if (go == null || !go.activeInHierarchy || (go.GetComponent<Collider>() != null && !go.GetComponent<Collider>().enabled)) {
+                        Engine.Print("cannot click " + w[1]);
+                    } else {
+                        go.SendMessage("OnClick");
+                    }
+                    Engine.Frame();
+                    break;
+                }
+                case "send": {
+                    GameObject go = Resolve(w[1]);
+                    if (go == null) {
+                        Engine.Print("no object " + w[1]);
+                    } else {
+                        object arg = w.Length > 3 ? Argument(w[3]) : null;
+                        foreach (Component c in go.GetComponents<MonoBehaviour>()) Engine.Call(c, w[2], arg);
+                    }
+                    Engine.Frame();
+                    break;
+                }
+                case "tap":
+                    Input.SetTap(new Vector3(Num(w[1]), Num(w[2]), 0f));
+                    Engine.Frame();
+                    break;
+                case "key":
+                    Input.SetKey(w[1]);
+                    Engine.Frame();
+                    break;
+                case "wait":
+                    Engine.Run(Num(w[1]));
+                    break;
+                case "load":
+                    Application.LoadLevel(w[1]);
+                    Engine.Frame();
+                    break;
+                case "show":
+                    Show(w.Length > 1 ? w[1] : null);
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    Engine.Print("commands: click PATH, send PATH METHOD [ARG], tap X Y, key NAME, wait SECONDS, show [PATH], load SCENE, quit");
+                    break;
+            }
+            return true;
+        }
+
+        static float Num(string s) {
+            return float.Parse(s, CultureInfo.InvariantCulture);
+        }
+
+        static object Argument(string s) {
+            int i;
+            float f;
+            if (int.TryParse(s, out i)) return i;
+            if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+            return s;
+        }
+
+        // A path names an object by its name, then its descendants: "Menu/Worlds/World1".
+        public static GameObject Resolve(string path) {
+            string[] parts = path.Split(new char[] { '/' }, 2);
+            GameObject found = null;
+            foreach (GameObject go in Engine.Objects()) {
+                if (go.name != parts[0]) continue;
+                GameObject target = go;
+                if (parts.Length > 1) {
+                    Transform t = go.transform.Find(parts[1]);
+                    if (t == null) continue;
+                    target = t.gameObject;
+                }
+                if (target.activeInHierarchy) return target;
+                if (found == null) found = target;
+            }
+            return found;
+        }
+
+        static void Show(string path) {
+            if (path != null) {
+                GameObject go = Resolve(path);
+                if (go == null) Engine.Print("no object " + path);
+                else Show(go.transform, 0);
+                return;
+            }
+            foreach (GameObject go in Engine.Objects()) if (go.transform.parent == null) Show(go.transform, 0);
+        }
+
+        static void Show(Transform t, int depth) {
+            if (!t.gameObject.activeSelf) return;
+            StringBuilder line = new StringBuilder(new string(' ', depth * 2) + t.name);
+            UILabel label = t.GetComponent<UILabel>();
+            if (label != null) line.Append(" \"" + label.text + "\"");
+            UISprite sprite = t.GetComponent<UISprite>();
+            if (sprite != null) {
+                line.Append(" [" + sprite.spriteName + "]");
+                if (sprite.fillAmount < 1f) line.Append(" fill " + sprite.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
+            }
+            Collider col = t.GetComponent<Collider>();
+            if (col != null && col.enabled && t.root.GetComponent<UIRoot>() == null && Camera.main != null) {
+                Vector3 p = Camera.main.WorldToScreenPoint(t.position);
+                if (p.z > 0) line.Append(" @ " + Mathf.Round(p.x) + " " + Mathf.Round(p.y));
+            }
+            Engine.Print(line.ToString());
+            foreach (Transform child in t) Show(child, depth + 1);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for UnityEngine's Debug: each message is printed as one line.
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        private static string Text(object message)
+        {
+            return message == null ? "Null" : message.ToString();
+        }
+
+        public static void Log(object message) { Engine.Print("Debug.Log: " + Text(message)); }
+        public static void LogWarning(object message) { Engine.Print("Debug.LogWarning: " + Text(message)); }
+        public static void LogError(object message) { Engine.Print("Debug.LogError: " + Text(message)); }
+    }
+}
