@@ -52,6 +52,7 @@ namespace UnityEngine {
         public static void LoadScene(string name) {
             foreach (GameObject go in objects.ToArray()) if (!go.transform.root.gameObject.keep) Destroy(go);
             Application.loadedLevelName = name;
+            List<GameObject> kept = new List<GameObject>(objects);
             building = true;
             try {
                 scenes[name]();
@@ -59,7 +60,7 @@ namespace UnityEngine {
                 building = false;
             }
             foreach (GameObject go in objects.ToArray()) {
-                if (go.transform.parent == null && go.activeInHierarchy) Activate(go);
+                if (go.transform.parent == null && go.activeInHierarchy && !kept.Contains(go)) Activate(go);
             }
         }
 
