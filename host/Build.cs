@@ -44,6 +44,15 @@ namespace Host {
             return new AudioClip(name);
         }
 
+        // A button that shows one object and hides another, as NGUI's button activation does.
+        public static void Switch(GameObject button, GameObject on, GameObject off) {
+            if (on != null) button.AddComponent<ButtonActivate>().target = on;
+            if (off == null) return;
+            ButtonActivate activate = button.AddComponent<ButtonActivate>();
+            activate.target = off;
+            activate.state = false;
+        }
+
         public static GameObject Prefab(GameObject go) {
             return Engine.Prefab(go);
         }

@@ -75,6 +75,10 @@ namespace Host {
                 case "wait":
                     Engine.Run(Num(w[1]));
                     break;
+                case "screen":
+                    Screen.width = (int)Num(w[1]);
+                    Screen.height = (int)Num(w[2]);
+                    break;
                 case "load":
                     Application.LoadLevel(w[1]);
                     Engine.Frame();
@@ -85,7 +89,7 @@ namespace Host {
                 case "quit":
                     return false;
                 default:
-                    Engine.Print("commands: click PATH, send PATH METHOD [ARG], tap X Y, key NAME, wait SECONDS, show [PATH], load SCENE, quit");
+                    Engine.Print("commands: click PATH, send PATH METHOD [ARG], tap X Y, key NAME, wait SECONDS, show [PATH], screen W H, load SCENE, quit");
                     break;
             }
             return true;
@@ -105,6 +109,7 @@ namespace Host {
 
         // A path names an object by its name, then its descendants: "Menu/Worlds/World1".
         public static GameObject Resolve(string path) {
+            if (path.Contains("#")) return ResolveNth(path);
             string[] parts = path.Split(new char[] { '/' }, 2);
             GameObject found = null;
             foreach (GameObject go in Engine.Objects()) {
@@ -119,6 +124,28 @@ namespace Host {
                 if (found == null) found = target;
             }
             return found;
+        }
+
+        // A part NAME#N is the N-th object so named (below the part before it): "Worlds/World(Clone)#2".
+        static GameObject ResolveNth(string path) {
+            Transform t = null;
+            foreach (string part in path.Split('/')) {
+                int hash = part.LastIndexOf('#'), n;
+                string name = part;
+                if (hash < 0 || !int.TryParse(part.Substring(hash + 1), out n)) n = 1;
+                else name = part.Substring(0, hash);
+                Transform next = null;
+                foreach (object o in t == null ? (System.Collections.IEnumerable)Engine.Objects() : t) {
+                    Transform c = o is GameObject ? ((GameObject)o).transform : (Transform)o;
+                    if (c.name == name && --n == 0) {
+                        next = c;
+                        break;
+                    }
+                }
+                if (next == null) return null;
+                t = next;
+            }
+            return t.gameObject;
         }
 
         static void Show(string path) {

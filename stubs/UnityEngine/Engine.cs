@@ -149,7 +149,9 @@ namespace UnityEngine {
                     try {
                         return m.Invoke(target, ps.Length == 0 ? null : new object[] { value });
                     } catch (TargetInvocationException e) {
-                        System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                        // As in Unity, a script's exception is logged and the player goes on.
+                        Print("Exception: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+                        return null;
                     }
                 }
             }
@@ -225,7 +227,13 @@ namespace UnityEngine {
 
         static void Step(Coroutine co) {
             co.wait = null;
-            if (co.done || !co.routine.MoveNext()) {
+            try {
+                if (co.done || !co.routine.MoveNext()) {
+                    co.done = true;
+                    return;
+                }
+            } catch (Exception e) {
+                Print("Exception: " + e.GetType().Name + ": " + e.Message);
                 co.done = true;
                 return;
             }

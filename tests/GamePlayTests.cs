@@ -1,0 +1,424 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using Host;
+using UnityEngine;
+using Xunit;
+
+// The GamePlay scene, driven from the host: a level picked in the menu (or set as the menu sets
+// it), the loadout, then taps on what `show` would place on the screen, waits and clicks.
+public class GamePlayTests {
+
+    // W1 L1 from the menu: the world card, then the level button.
+    static Session FirstLevel() {
+        Session s = new Session();
+        s.Run("send Worlds/World(Clone) LoadLevels", "send Levels/Holder(Clone)/Level(Clone) goToLevel");
+        return s;
+    }
+
+    // Any level, as the menu hands it on: GameInfomration's world and level, then the scene.
+    static string Load(Session s, int world, int level) {
+        GameInfomration.gameInfomrationInst.world = world;
+        GameInfomration.gameInfomrationInst.Level = level;
+        return s.Run("load GamePlay");
+    }
+
+    // The loadout's Start: a tap saves the holders, its wiring calls StartGame.
+    static readonly string[] start = { "click Start", "send Start StartGame" };
+
+    static bool Active(string path) {
+        GameObject go = Game.Resolve(path);
+        return go != null && go.activeInHierarchy;
+    }
+
+    static string Text(string path) {
+        return Game.Resolve(path).GetComponent<UILabel>().text;
+    }
+
+    static string SpriteName(string path) {
+        return Game.Resolve(path).GetComponent<UISprite>().spriteName;
+    }
+
+    // Taps the first thing of the tags (in that order) on the screen until done, as a player
+    // reading `show` would; returns what was printed.
+    static string Shoot(Session s, Func<bool> done, float seconds, params string[] tags) {
+        StringBuilder log = new StringBuilder();
+        for (float t = 0; t < seconds && !done(); ) {
+            Vector3? aim = Aim(tags);
+            if (aim.HasValue) {
+                log.Append(s.Run(Tap(aim.Value), "wait 0.1"));
+                t += 0.13f;
+            } else {
+                log.Append(s.Run("wait 0.5"));
+                t += 0.5f;
+            }
+        }
+        Assert.True(done(), "not done in " + seconds + " s");
+        return log.ToString();
+    }
+
+    static string Shoot(Session s, Func<bool> done) {
+        return Shoot(s, done, 120f, "Birds");
+    }
+
+    static Vector3? Aim(params string[] tags) {
+        foreach (string tag in tags) {
+            foreach (GameObject go in GameObject.FindGameObjectsWithTag(tag)) {
+                if (go.collider == null || !go.collider.enabled) continue;
+                Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
+                if (p.z > 0 && p.x > 5 && p.x < Screen.width - 5 && p.y > 5 && p.y < Screen.height - 5) return p;
+            }
+        }
+        return null;
+    }
+
+    static string Tap(Vector3 p) {
+        return string.Format(CultureInfo.InvariantCulture, "tap {0:0} {1:0}", p.x, p.y);
+    }
+
+    static bool Won() {
+        return Active("WinRoot");
+    }
+
+    // J20-J26, J29: W1 L1 from the menu, every bird shot without a hit taken: three stars, the
+    // star rewards, the ShotGun card, level 2, slot 2 and the run saved; replayed, the replay rewards.
+    [Fact]
+    public void FirstLevelWonWithThreeStarsThenReplayed() {
+        Session s = FirstLevel();
+        string setup = s.Run("wait 0.1");
+        Assert.Equal("1", Text("SelectWeapons/Level"));
+        Assert.Equal("Holder_Weapon_On", SpriteName("SWeapon1"));
+        Assert.Equal("Holder_Weapon_Off", SpriteName("SWeapon2"));
+        Assert.True(Active("WeaponScroller/W_ShotGun/Lock"));
+        Assert.True(Active("TutorialPanel"));
+
+        string play = s.Run("send W_HandGun SetWeaponAsSelected");
+        Assert.Equal("Weapon_HandGun_On", SpriteName("SWeapon1/Icon"));
+        play += s.Run(start);
+        Assert.Equal(1, DatabaseGetter.GetWeaponsHolders()[0].weaponid);
+        play += s.Run("wait 3");
+        Assert.Equal("WAVE\n1", Text("AmmoStatus/WaveNumber"));
+        Assert.Equal("Weapon_HandGun_On", SpriteName("Weapon1/Icon"));
+
+        play += Shoot(s, Won);
+        PlayerInfomration player = PlayerInfomration.playerInformationInst;
+        Assert.Equal(player.maxHealth, player.health);
+        Assert.Equal(3, GameEngine.gameEngineInst.currentStars);
+        int coinsLevel = player.coinsLevel;
+
+        string win = s.Run("wait 12");
+        Assert.Equal("+500", Text("Star1_Label/Coins"));
+        Assert.Equal("+1500", Text("Star2_Label/Coins"));
+        Assert.Equal("+3000", Text("Star3_Label/Coins"));
+        Assert.True(Active("StarsInLevel/Star3"));
+        Assert.Contains("NGUI Sound plays Star3", play + win);
+        System.IO.File.WriteAllText("/tmp/w1l1.txt", setup + play + win);
+        Assert.True(Active("NewItem"));
+        Assert.Equal("unlocked", SpriteName("NewItem/Item"));
+        Assert.Equal("ShotGun", SpriteName("NewItem/Item/Icon"));
+        Assert.True(Active("NewItem/Descriptions/ShotGun"));
+
+        Assert.Equal(3, DatabaseGetter.GetLevelStars(1, 1));
+        Assert.True(DatabaseGetter.GetWorldAndLevelLockInformation()[0].levels_lock[1].is_active);
+        Assert.True(DatabaseGetter.GetWeaponsHolders()[1].unlocked);
+        Assert.True(DatabaseGetter.GetWeaponsInformation().Find(w => w.name == "ShotGun").unlocked);
+        Assert.Equal(25000 + coinsLevel, DatabaseGetter.GetPlayerInformation().coins);
+        Assert.True(DatabaseGetter.GetPlayerInformation().xp > 0);
+
+        // Replayed: the saved loadout comes back and the stars pay their replay rewards.
+        string replay = s.Run("click WinHolder/Replay", "wait 0.1");
+        Assert.Equal("Weapon_HandGun_On", SpriteName("SWeapon1/Icon"));
+        Assert.Equal("Holder_Weapon_On", SpriteName("SWeapon2"));
+        replay += s.Run(start);
+        replay += s.Run("wait 3");
+        replay += Shoot(s, Won);
+        replay += s.Run("wait 12");
+        Assert.Equal("+250", Text("Star1_Label/Coins"));
+        Assert.Equal("+500", Text("Star2_Label/Coins"));
+        Assert.Equal("+1000", Text("Star3_Label/Coins"));
+        Assert.False(Active("NewItem"));
+        Assert.False(Active("Star2_Label/Gems"));
+        System.IO.File.WriteAllText("/tmp/w1l1r.txt", replay);
+    }
+
+    static int Health() {
+        return PlayerInfomration.playerInformationInst.health;
+    }
+
+    // J26, J30: W1 L2's shooters' eggs: one shot in the air, the others hurt (bar, outline, combo);
+    // at 0 health the revive offer counts down; revived once under a freeze, then lost for good.
+    [Fact]
+    public void LevelLostRevivedOnceThenLostForGood() {
+        Session s = new Session();
+        string play = Load(s, 1, 2) + s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start);
+        play += Shoot(s, () => Game.Resolve("ExplodingEgg(Clone)") != null, 120f, "Egg");
+        play += Shoot(s, () => Health() < 10, 120f);
+        Assert.True(Game.Resolve("DamageLeft").transform.childCount > 0);
+        Assert.Equal(0.9f, Game.Resolve("HealthBar_Bar").GetComponent<UISprite>().fillAmount, 3);
+        play += s.Run("wait 0.6");
+        Assert.Equal(0, Game.Resolve("DamageLeft").transform.childCount);
+
+        play += Shoot(s, () => Active("LoseRoot"), 120f);
+        Assert.Equal(0, Health());
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(0f, Game.Resolve("HealthBar_Bar").GetComponent<UISprite>().fillAmount);
+        Assert.True(Active("LoseHolder/Revive"));
+        Assert.False(Active("LoseHolder/GameOver"));
+        string lose = s.Run("wait 1.5");
+        Assert.Equal("6", Text("Revive/Counter"));
+        Assert.Matches("NGUI Sound plays Lose[1-7]", play + lose);
+
+        string revive = s.Run("send GameEngine Revive");
+        Assert.False(Active("LoseRoot"));
+        Assert.Equal(PlayerInfomration.playerInformationInst.maxHealth, Health());
+        Assert.Equal(1f, Game.Resolve("HealthBar_Bar").GetComponent<UISprite>().fillAmount);
+        revive += s.Run("wait 1");
+        Assert.Equal(0.3f, Time.timeScale);
+        revive += s.Run("send GameEngine Revive");
+        Assert.True(GameEngine.gameEngineInst.revived);
+
+        revive += Shoot(s, () => Active("LoseRoot"), 300f);
+        Assert.False(Active("LoseHolder/Revive"));
+        Assert.True(Active("LoseHolder/GameOver"));
+        Assert.Contains("NGUI Sound plays GameOver", revive);
+        revive += s.Run("send GameEngine Revive", "wait 1");
+        Assert.True(Active("LoseHolder/GameOver"));
+        Assert.Contains("Application.LoadLevel(MainMenu)", s.Run("click GameOver/Menu"));
+        Assert.Equal(1f, Time.timeScale);
+        System.IO.File.WriteAllText("/tmp/lose.txt", play + lose + revive);
+    }
+
+    // J24: with HandGun and ShotGun held, a tap on the sky spends a shot and hits nothing; an
+    // empty clip reloads and ignores taps meanwhile; the weapon buttons switch; an explosive and a
+    // crate shot; a cleared wave brings the next with the recharge button lit.
+    [Fact]
+    public void TapsOnNothingAndOnAnEmptyClip() {
+        Session s = new Session();
+        DatabaseGetter.UnlockWeapon("ShotGun");
+        DatabaseGetter.UnlockWeaponSlot(2);
+        string play = Load(s, 1, 1) + s.Run("send W_HandGun SetWeaponAsSelected", "send W_ShotGun SetWeaponAsSelected") + s.Run(start);
+        Assert.Equal("Weapon_ShotGun_On", SpriteName("SWeapon2/Icon"));
+        play += s.Run("wait 0.1");
+        // The database's AMMO is a clip's shots, its CLIP the spare shots.
+        DatabaseInformation.Weapons hand = DatabaseGetter.GetWeaponsInformation().Find(w => w.name == "HandGun");
+        DatabaseInformation.Weapons shot = DatabaseGetter.GetWeaponsInformation().Find(w => w.name == "ShotGun");
+        int n = hand.ammo, spare = hand.clip;
+        Assert.Equal(n + "/" + spare, Text("Weapon1/Ammo"));
+        Assert.False(Game.Resolve("Recharge").collider.enabled);
+        Assert.Equal(33f / 255f, Game.Resolve("Recharge").GetComponent<UISprite>().alpha, 3);
+
+        string sky = s.Run("tap 640 700");
+        Assert.Equal((n - 1) + "/" + spare, Text("Weapon1/Ammo"));
+        Assert.Equal("", sky);
+        string empty = "";
+        for (int i = 1; i < n; i++) empty += s.Run("tap 640 700");
+        Assert.Equal("0/" + spare, Text("Weapon1/Ammo"));
+        empty += s.Run("tap 640 700", "wait " + (hand.reload / 2).ToString(CultureInfo.InvariantCulture), "tap 640 700");
+        Assert.Equal("0/" + spare, Text("Weapon1/Ammo"));
+        empty += s.Run("wait " + (hand.reload / 2 + 0.2f).ToString(CultureInfo.InvariantCulture));
+        Assert.Equal(n + "/" + (spare - n), Text("Weapon1/Ammo"));
+
+        string shotgun = s.Run("click Weapon2", "tap 640 700");
+        Assert.Equal("Weapon_Slot_On", SpriteName("Weapon2"));
+        Assert.Equal("Weapon_Slot_Off", SpriteName("Weapon1"));
+        Assert.Equal((shot.ammo - 1) + "/" + shot.clip, Text("Weapon2/Ammo"));
+        Assert.Equal(n + "/" + (spare - n), Text("Weapon1/Ammo"));
+        shotgun += s.Run("send Player InstantReloadAllWeapons");
+        Assert.Equal(shot.ammo + "/" + (shot.clip - 1), Text("Weapon2/Ammo"));
+
+        string boom = Shoot(s, () => GameObject.FindGameObjectsWithTag("Explosive").Length == 0, 120f, "Explosive");
+        Assert.Contains("NGUI Sound plays Explosion", boom);
+        string crate = Shoot(s, () => Game.Resolve("CratePanel(Clone)") != null, 120f, "Crate");
+        Assert.Matches("Debug.Log: GIFT", crate);
+        string wave = Shoot(s, () => GameEngine.gameEngineInst.wave_index == 2);
+        Assert.Equal("WAVE\n2", Text("AmmoStatus/WaveNumber"));
+        Assert.True(Game.Resolve("Recharge").collider.enabled);
+        System.IO.File.WriteAllText("/tmp/taps.txt", play + sky + empty + shotgun + boom + crate + wave);
+    }
+
+    // J31: the frenzy level (W1 L17): every bird of its waves shot, the count shown against the
+    // world's most and saved as the world's best.
+    [Fact]
+    public void FrenzyLevelCountSaved() {
+        Session s = new Session();
+        string play = Load(s, 1, 17) + s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start);
+        play += Shoot(s, () => Active("FrenzyRoot"), 400f, "Birds");
+        int birds = GameEngine.gameEngineInst.frenzyBirds;
+        DatabaseInformation.FrenzyBirds saved = DatabaseGetter.GetFrenzyBirds(1);
+        Assert.True(birds > 0);
+        Assert.Equal("0/" + saved.frenzyMaxBirds, Text("FrenzyHolder/Best"));
+        play += s.Run("wait 1");
+        Assert.Equal(birds + "/" + saved.frenzyMaxBirds, Text("FrenzyHolder/Number"));
+        Assert.Equal(birds, DatabaseGetter.GetFrenzyBirds(1).frenzyBirds);
+        Assert.True(Active("FrenzyHolder/CoinsGems"));
+        Assert.Equal(PlayerInfomration.playerInformationInst.coinsLevel.ToString(), Text("FrenzyHolder/CoinsGems/Coins"));
+        Assert.False(Active("WinRoot"));
+        // Ranks gained on the way: their gifts shown and saved.
+        int rank = PlayerInfomration.playerInformationInst.rank;
+        Assert.True(rank > 0);
+        Assert.Equal(rank, DatabaseGetter.GetPlayerInformation().rank);
+        Assert.Equal("+" + DatabaseGetter.GetRankGifts()[rank - 1].coins, Text("RankCoins/Label"));
+        System.IO.File.WriteAllText("/tmp/frenzy.txt", play);
+    }
+
+    static float Fill(string path) {
+        return Game.Resolve(path).GetComponent<UISprite>().fillAmount;
+    }
+
+    // J27: two loadouts on W1 L1, Freeze and Homing, then Shield and the A-bomb, each cast from its
+    // slot, cooling down (scaled by cooldown_perc) and refused while cooling.
+    [Fact]
+    public void EachPowerUpCastFromItsSlot() {
+        Session s = new Session();
+        foreach (string name in new string[] { "Freeze", "Homing", "Shield", "ABomb" }) {
+            DatabaseGetter.UnlockPowerUp(name);
+            DatabaseGetter.PurchasePowerUp(name);
+        }
+        DatabaseGetter.UnlockPowerUpSlot(1);
+        DatabaseGetter.UnlockPowerUpSlot(2);
+        DatabaseGetter.UpgradePowerUP("Freeze", 3);
+        string play = Load(s, 1, 1) + s.Run("send W_HandGun SetWeaponAsSelected", "send PowerUpScroller/Freeze SetPowerUpAsSelected", "send PowerUpScroller/Homing SetPowerUpAsSelected");
+        Assert.Equal("PowerUp_Freeze", SpriteName("SPowerUp1/Icon"));
+        Assert.True(Active("SPowerUp1/Upgrades/Upgrade3"));
+        play += s.Run(start);
+        Assert.Equal("PUP_Freeze_On", SpriteName("PowerUp1"));
+        Assert.Equal("PUP_Homing_On", SpriteName("PowerUp2"));
+        Assert.Equal("PUP_2_Cooldown", SpriteName("PowerUp2/Cooldown"));
+        play += s.Run("send PowerUps UpdatePowerUps");
+        Assert.True(Active("PowerUp1/Upgrades_On_Selected/Upgrade3"));
+        Assert.False(Active("PowerUp1/Upgrades_On_Selected/Upgrade4"));
+
+        // Freeze: every clip refilled, the shock wave, the game slowed for its time, a cooldown.
+        List<DatabaseInformation.PowerUps> stats = DatabaseGetter.GetPowerupsInformation();
+        DatabaseInformation.PowerUps freeze = stats.Find(p => p.name == "Freeze");
+        play += s.Run("tap 640 700", "wait 0.1");
+        string cast = s.Run("send PowerUps PowerUp1", "wait 0.5");
+        Assert.Contains("NGUI Sound plays Freeze", cast);
+        Assert.StartsWith(DatabaseGetter.GetWeaponsInformation()[0].ammo + "/", Text("Weapon1/Ammo"));
+        Assert.True(Active("PowerUps/ShockWave"));
+        Assert.Equal(0.3f, Time.timeScale);
+        Assert.Equal("PUP_Freeze_Off", SpriteName("PowerUp1"));
+        Assert.True(Active("PowerUp1/Upgrades_Off_Selected"));
+        string refused = s.Run("send PowerUps PowerUp1");
+        Assert.DoesNotContain("Freeze", refused);
+        cast += s.Run("wait " + (freeze.time + 1f).ToString(CultureInfo.InvariantCulture));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.InRange(Fill("PowerUp1/Cooldown"), 0.01f, 0.9f);
+        cast += s.Run("wait " + freeze.cooldown.ToString(CultureInfo.InvariantCulture));
+        Assert.Equal("PUP_Freeze_On", SpriteName("PowerUp1"));
+        Assert.Contains("NGUI Sound plays PowerUp_Ready", cast);
+
+        // Homing: a missile for each bird on the screen, up to the power-up's number.
+        DatabaseInformation.PowerUps homing = stats.Find(p => p.name == "Homing");
+        play += s.Run("wait 3");
+        int birds = 0;
+        foreach (GameObject bird in GameObject.FindGameObjectsWithTag("Birds")) if (bird.renderer.isVisible) birds++;
+        Assert.True(birds > 0);
+        int kills = GameEngine.gameEngineInst.frenzyBirds;
+        cast += s.Run("send PowerUps PowerUp2", "wait 0.05");
+        Assert.Equal("PUP_Homing_Off", SpriteName("PowerUp2"));
+        cast += s.Run("wait 2");
+        Assert.Equal(Math.Min(birds, homing.elements), GameEngine.gameEngineInst.frenzyBirds - kills);
+        cast += s.Run("send PowerUps ResetPowerUps");
+        Assert.Equal(1f, Fill("PowerUp2/Cooldown"));
+        cast += s.Run("send PowerUps PowerUp2", "wait 0.05");
+        Assert.Equal("PUP_Homing_Off", SpriteName("PowerUp2"));
+
+        // Replayed with Shield and the A-bomb instead.
+        string second = s.Run("click Pause", "click PauseHolder/Replay", "wait 0.1", "send SPowerUp1 DeselectPowerUp", "send SPowerUp2 DeselectPowerUp");
+        Assert.False(Active("SPowerUp1/Icon"));
+        second += s.Run("send PowerUpScroller/Shield SetPowerUpAsSelected", "send PowerUpScroller/ABomb SetPowerUpAsSelected", "send W_HandGun SetWeaponAsSelected");
+        second += s.Run(start);
+        Assert.Equal("PUP_Shield_On", SpriteName("PowerUp1"));
+        Assert.Equal("PUP_ABomb_On", SpriteName("PowerUp2"));
+        second += s.Run("wait 3", "send PowerUps PowerUp1", "wait 0.5");
+        Assert.Contains("NGUI Sound plays Shield", second);
+        Assert.True(Active("Main Camera/Shield"));
+        Assert.False(PlayerInfomration.playerInformationInst.TakeDamage);
+        PlayerInfomration.playerInformationInst.DecreaseHealth(3);
+        Assert.Equal(PlayerInfomration.playerInformationInst.maxHealth, Health());
+        kills = GameEngine.gameEngineInst.frenzyBirds;
+        string bomb = s.Run("send PowerUps PowerUp2", "wait 1");
+        Assert.Contains("NGUI Sound plays ABomb_Activate", bomb);
+        Assert.Contains("Particle_Rain particles play", bomb);
+        bomb += s.Run("wait 5");
+        Assert.Contains("NGUI Sound plays ABomb_Thunder", bomb);
+        Assert.True(GameEngine.gameEngineInst.frenzyBirds > kills);
+        Assert.True(PlayerInfomration.playerInformationInst.TakeDamage);
+        Assert.False(Active("Main Camera/Shield"));
+        System.IO.File.WriteAllText("/tmp/pups.txt", play + cast + second + bomb);
+    }
+
+    // Shoots the waves, then the boss's eggs, the birds' eggs and the boss until it leaves and the
+    // level is won; returns the killing shot's coins over the combo multiplier it was paid at.
+    static int BossLevel(Session s, int level, out string printed) {
+        printed = Load(s, 1, level) + s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start);
+        printed += Shoot(s, () => GameObject.FindGameObjectWithTag("Boss") != null, 200f, "Egg", "Birds");
+        Assert.True(Active("BossHealth/BossBar_Bar"));
+        Assert.True(Active("CinematicUp"));
+        int paid = -1;
+        for (float t = 0; t < 300 && paid < 0; ) {
+            Vector3? aim = Aim("BossEggs", "Egg", "Boss");
+            if (!aim.HasValue) {
+                printed += s.Run("wait 0.2");
+                t += 0.2f;
+                continue;
+            }
+            int coins = PlayerInfomration.playerInformationInst.coinsLevel;
+            string shot = s.Run(Tap(aim.Value));
+            printed += shot;
+            t += 0.04f;
+            if (shot.Contains("Animator trigger Leave")) {
+                string x = Text("MultiplierLabel");
+                int multiplier = x == "" ? 1 : int.Parse(x.Substring(1));
+                Assert.Equal(0, (PlayerInfomration.playerInformationInst.coinsLevel - coins) % multiplier);
+                paid = (PlayerInfomration.playerInformationInst.coinsLevel - coins) / multiplier;
+            }
+        }
+        printed += Shoot(s, Won, 30f);
+        printed += s.Run("wait 4");
+        return paid;
+    }
+
+    // J28, J29: W1 L8's mini boss: its first kill pays 5000, the Eiffel tower is saved and shown
+    // with its anthem; played again, the repeat reward.
+    [Fact]
+    public void MiniBossWonThenRepeated() {
+        Session s = new Session();
+        string printed;
+        Assert.Equal(5000, BossLevel(s, 8, out printed));
+        Assert.Contains("MiniBoss Animator trigger Prepare", printed);
+        Assert.Contains("NGUI Sound plays Boss_Eggs", printed);
+        Assert.Contains("Vortex particles play", printed);
+        Assert.Equal(1, PlayerPrefs.GetInt("World1MiniBoss"));
+        Assert.True(DatabaseGetter.GetWorldAndLevelLockInformation()[0].first_monument_active);
+        Assert.False(DatabaseGetter.GetWorldAndLevelLockInformation()[0].second_monument_active);
+        Assert.Contains("NGUI Sound plays Anthem_France", printed);
+        Assert.Contains("P1W_Monument Animation plays P1W_France", printed);
+        Assert.Equal("EIFFEL TOWER", SpriteName("MonumentHolder/Monument"));
+        Assert.True(Active("Fireworks1"));
+        Assert.Equal("8", Text("LevelDetail/Level"));
+        System.IO.File.WriteAllText("/tmp/mini.txt", printed);
+
+        Assert.Equal(1000, BossLevel(s, 8, out printed));
+    }
+
+    // J28, J29: W1 L16's boss: shields every 15 damage, its first kill pays 10000 and saves the
+    // Statue of Liberty; played again, the repeat reward.
+    [Fact]
+    public void BossWonThenRepeated() {
+        Session s = new Session();
+        string printed;
+        Assert.Equal(10000, BossLevel(s, 16, out printed));
+        Assert.Contains("NGUI Sound plays Boss_Shield", printed);
+        Assert.Contains("NGUI Sound plays Boss_Command", printed);
+        Assert.Equal(1, PlayerPrefs.GetInt("World1Boss"));
+        Assert.True(DatabaseGetter.GetWorldAndLevelLockInformation()[0].second_monument_active);
+        Assert.Equal("STATUE OF LIBERTY", SpriteName("MonumentHolder/Monument"));
+        Assert.Contains("P1W_Monument Animation plays P1W_USA", printed);
+        System.IO.File.WriteAllText("/tmp/boss.txt", printed);
+
+        Assert.Equal(2000, BossLevel(s, 16, out printed));
+    }
+}
