@@ -2,6 +2,16 @@ using UnityEngine;
 
 namespace Host {
 
+    // Stands in for NGUI's UIButtonActivate wiring: a tap on the button shows (or hides) its target.
+    public class ButtonActivate : MonoBehaviour {
+        public GameObject target;
+        public bool state = true;
+
+        void OnClick() {
+            target.SetActive(state);
+        }
+    }
+
     // Blank objects for the scenes: what a Unity scene file would hold, without art.
     public static class Build {
 

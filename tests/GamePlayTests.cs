@@ -47,6 +47,7 @@ public class GamePlayTests {
         for (float t = 0; t < seconds && !done(); ) {
             Vector3? aim = Aim(tags);
             if (aim.HasValue) {
+                log.Append(Ready(s));
                 log.Append(s.Run(Tap(aim.Value), "wait 0.1"));
                 t += 0.13f;
             } else {
@@ -60,6 +61,18 @@ public class GamePlayTests {
 
     static string Shoot(Session s, Func<bool> done) {
         return Shoot(s, done, 120f, "Birds");
+    }
+
+    // An empty clip reloads: meanwhile the player switches to a held weapon with shots left.
+    static string Ready(Session s) {
+        GameObject selected = null, loaded = null;
+        foreach (Transform slot in Game.Resolve("Weapons").transform) {
+            if (!slot.gameObject.activeSelf) continue;
+            bool empty = slot.Find("Ammo").GetComponent<UILabel>().text.StartsWith("0/");
+            if (slot.Find("Upgrades_On_Selected").gameObject.activeSelf) selected = empty ? slot.gameObject : null;
+            else if (!empty && loaded == null) loaded = slot.gameObject;
+        }
+        return selected != null && loaded != null ? s.Run("click Weapons/" + loaded.name) : "";
     }
 
     static Vector3? Aim(params string[] tags) {
@@ -92,6 +105,13 @@ public class GamePlayTests {
         Assert.Equal("Holder_Weapon_Off", SpriteName("SWeapon2"));
         Assert.True(Active("WeaponScroller/W_ShotGun/Lock"));
         Assert.True(Active("TutorialPanel"));
+        Assert.False(Active("LevelStars/Star1"));
+        Assert.Contains("Main Camera plays Music_World1", setup);
+        Assert.Contains("SkyDome material.mainTexture = SkyDome_Day", setup);
+        DatabaseInformation.LevelInfo row = DatabaseGetter.GetLevelsInformation(1).Find(l => l.id == 1);
+        Assert.Equal(new Vector3(row.cam_pos_x, row.cam_pos_y, row.cam_pos_z), Camera.main.transform.position);
+        Assert.Equal(Camera.main.transform.position, Camera.main.GetComponent<CameraBehavior>().camPosition);
+        Assert.Equal(DatabaseGetter.GetExplosiveElements("1", "1").Count, GameObject.FindGameObjectsWithTag("Explosive").Length);
 
         string play = s.Run("send W_HandGun SetWeaponAsSelected");
         Assert.Equal("Weapon_HandGun_On", SpriteName("SWeapon1/Icon"));
@@ -111,9 +131,9 @@ public class GamePlayTests {
         Assert.Equal("+500", Text("Star1_Label/Coins"));
         Assert.Equal("+1500", Text("Star2_Label/Coins"));
         Assert.Equal("+3000", Text("Star3_Label/Coins"));
+        Assert.True(Active("Star3_Label/Gems"));
         Assert.True(Active("StarsInLevel/Star3"));
         Assert.Contains("NGUI Sound plays Star3", play + win);
-        System.IO.File.WriteAllText("/tmp/w1l1.txt", setup + play + win);
         Assert.True(Active("NewItem"));
         Assert.Equal("unlocked", SpriteName("NewItem/Item"));
         Assert.Equal("ShotGun", SpriteName("NewItem/Item/Icon"));
@@ -130,6 +150,15 @@ public class GamePlayTests {
         string replay = s.Run("click WinHolder/Replay", "wait 0.1");
         Assert.Equal("Weapon_HandGun_On", SpriteName("SWeapon1/Icon"));
         Assert.Equal("Holder_Weapon_On", SpriteName("SWeapon2"));
+        Assert.True(Active("LevelStars/Star3"));
+        // A filled slot empties; the locked fourth opens the worlds pack.
+        replay += s.Run("send SWeapon1 DeselectWeapon");
+        Assert.False(Active("SWeapon1/Icon"));
+        Assert.False(Active("W_HandGun/Equipped"));
+        replay += s.Run("send SWeapon4 DeselectWeapon");
+        Assert.True(Active("PackRoot"));
+        replay += s.Run("click PackHolder/Close", "send W_HandGun SetWeaponAsSelected");
+        Assert.Equal("Weapon_HandGun_On", SpriteName("SWeapon1/Icon"));
         replay += s.Run(start);
         replay += s.Run("wait 3");
         replay += Shoot(s, Won);
@@ -139,7 +168,6 @@ public class GamePlayTests {
         Assert.Equal("+1000", Text("Star3_Label/Coins"));
         Assert.False(Active("NewItem"));
         Assert.False(Active("Star2_Label/Gems"));
-        System.IO.File.WriteAllText("/tmp/w1l1r.txt", replay);
     }
 
     static int Health() {
@@ -163,6 +191,7 @@ public class GamePlayTests {
         Assert.Equal(0, Health());
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(0f, Game.Resolve("HealthBar_Bar").GetComponent<UISprite>().fillAmount);
+        Assert.Equal(54f / 255f, Game.Resolve("HealthBar_Bar").GetComponent<UISprite>().color.g, 3);
         Assert.True(Active("LoseHolder/Revive"));
         Assert.False(Active("LoseHolder/GameOver"));
         string lose = s.Run("wait 1.5");
@@ -186,7 +215,6 @@ public class GamePlayTests {
         Assert.True(Active("LoseHolder/GameOver"));
         Assert.Contains("Application.LoadLevel(MainMenu)", s.Run("click GameOver/Menu"));
         Assert.Equal(1f, Time.timeScale);
-        System.IO.File.WriteAllText("/tmp/lose.txt", play + lose + revive);
     }
 
     // J24: with HandGun and ShotGun held, a tap on the sky spends a shot and hits nothing; an
@@ -231,10 +259,12 @@ public class GamePlayTests {
         Assert.Contains("NGUI Sound plays Explosion", boom);
         string crate = Shoot(s, () => Game.Resolve("CratePanel(Clone)") != null, 120f, "Crate");
         Assert.Matches("Debug.Log: GIFT", crate);
+        string kill = Shoot(s, () => Game.Resolve("ChickenCoin(Clone)") != null);
+        Assert.True(PlayerInfomration.playerInformationInst.coinsLevel > 0);
+        Assert.Equal(PlayerInfomration.playerInformationInst.coinsLevel.ToString(), Text("PlayerInfo/Coins"));
         string wave = Shoot(s, () => GameEngine.gameEngineInst.wave_index == 2);
         Assert.Equal("WAVE\n2", Text("AmmoStatus/WaveNumber"));
         Assert.True(Game.Resolve("Recharge").collider.enabled);
-        System.IO.File.WriteAllText("/tmp/taps.txt", play + sky + empty + shotgun + boom + crate + wave);
     }
 
     // J31: the frenzy level (W1 L17): every bird of its waves shot, the count shown against the
@@ -245,6 +275,7 @@ public class GamePlayTests {
         string play = Load(s, 1, 17) + s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start);
         play += Shoot(s, () => Active("FrenzyRoot"), 400f, "Birds");
         int birds = GameEngine.gameEngineInst.frenzyBirds;
+        Assert.Contains("NGUI Sound plays Combo_X4_X5", play);
         DatabaseInformation.FrenzyBirds saved = DatabaseGetter.GetFrenzyBirds(1);
         Assert.True(birds > 0);
         Assert.Equal("0/" + saved.frenzyMaxBirds, Text("FrenzyHolder/Best"));
@@ -259,7 +290,6 @@ public class GamePlayTests {
         Assert.True(rank > 0);
         Assert.Equal(rank, DatabaseGetter.GetPlayerInformation().rank);
         Assert.Equal("+" + DatabaseGetter.GetRankGifts()[rank - 1].coins, Text("RankCoins/Label"));
-        System.IO.File.WriteAllText("/tmp/frenzy.txt", play);
     }
 
     static float Fill(string path) {
@@ -347,24 +377,34 @@ public class GamePlayTests {
         Assert.True(GameEngine.gameEngineInst.frenzyBirds > kills);
         Assert.True(PlayerInfomration.playerInformationInst.TakeDamage);
         Assert.False(Active("Main Camera/Shield"));
-        System.IO.File.WriteAllText("/tmp/pups.txt", play + cast + second + bomb);
     }
 
     // Shoots the waves, then the boss's eggs, the birds' eggs and the boss until it leaves and the
     // level is won; returns the killing shot's coins over the combo multiplier it was paid at.
+    // A later level with the weapons and slots that the levels before it unlock.
+    static string Armed(Session s, int level) {
+        DatabaseGetter.UnlockWeapon("ShotGun");
+        DatabaseGetter.UnlockWeapon("Rifle");
+        DatabaseGetter.UnlockWeaponSlot(2);
+        DatabaseGetter.UnlockWeaponSlot(3);
+        return Load(s, 1, level) + s.Run("send W_HandGun SetWeaponAsSelected", "send W_ShotGun SetWeaponAsSelected", "send W_Rifle SetWeaponAsSelected");
+    }
+
     static int BossLevel(Session s, int level, out string printed) {
-        printed = Load(s, 1, level) + s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start);
+        printed = Armed(s, level) + s.Run(start);
         printed += Shoot(s, () => GameObject.FindGameObjectWithTag("Boss") != null, 200f, "Egg", "Birds");
         Assert.True(Active("BossHealth/BossBar_Bar"));
         Assert.True(Active("CinematicUp"));
         int paid = -1;
         for (float t = 0; t < 300 && paid < 0; ) {
-            Vector3? aim = Aim("BossEggs", "Egg", "Boss");
+            // The boss is shot once it has fired a volley.
+            Vector3? aim = printed.Contains("Boss_Eggs") ? Aim("BossEggs", "Egg", "Boss") : Aim("BossEggs", "Egg");
             if (!aim.HasValue) {
                 printed += s.Run("wait 0.2");
                 t += 0.2f;
                 continue;
             }
+            printed += Ready(s);
             int coins = PlayerInfomration.playerInformationInst.coinsLevel;
             string shot = s.Run(Tap(aim.Value));
             printed += shot;
@@ -399,7 +439,6 @@ public class GamePlayTests {
         Assert.Equal("EIFFEL TOWER", SpriteName("MonumentHolder/Monument"));
         Assert.True(Active("Fireworks1"));
         Assert.Equal("8", Text("LevelDetail/Level"));
-        System.IO.File.WriteAllText("/tmp/mini.txt", printed);
 
         Assert.Equal(1000, BossLevel(s, 8, out printed));
     }
@@ -417,8 +456,123 @@ public class GamePlayTests {
         Assert.True(DatabaseGetter.GetWorldAndLevelLockInformation()[0].second_monument_active);
         Assert.Equal("STATUE OF LIBERTY", SpriteName("MonumentHolder/Monument"));
         Assert.Contains("P1W_Monument Animation plays P1W_USA", printed);
-        System.IO.File.WriteAllText("/tmp/boss.txt", printed);
 
         Assert.Equal(2000, BossLevel(s, 16, out printed));
+    }
+
+    // J22, J32: W1 L3 brings Harley in: its tutorial holds the waves until closed. The pause
+    // screen's menu buttons give way to the armory help, whose OK opens the armory tutorial.
+    [Fact]
+    public void HarleyTutorialThenArmoryHelp() {
+        Session s = new Session();
+        string play = Load(s, 1, 3) + s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start);
+        Assert.True(Active("BirdsTutorial/Pictures/Harley"));
+        Assert.True(Active("BirdsTutorial/Texts/Harley"));
+        Assert.False(Active("BirdsTutorial/Pictures/Bird_Ground"));
+        Assert.Contains("NGUI Sound plays Tutorial_Harley", play);
+        Assert.Equal(0.05f, Game.Resolve("Main Camera").GetComponent<AudioSource>().volume);
+        play += s.Run("wait 5");
+        Assert.Equal(0, GameEngine.gameEngineInst.wave_index);
+        play += s.Run("send BirdsTutorial CloseTutorial", "wait 3");
+        Assert.False(Active("BirdsTutorial"));
+        Assert.Equal(0.25f, Game.Resolve("Main Camera").GetComponent<AudioSource>().volume);
+        Assert.Equal(1, GameEngine.gameEngineInst.wave_index);
+        Assert.Equal(1, PlayerPrefs.GetInt("Harley"));
+
+        string help = s.Run("click Pause");
+        Assert.True(Active("PauseHolder/Armory"));
+        Assert.False(Active("PauseHolder/Menu"));
+        Assert.False(Active("PauseHolder/Replay"));
+        help += s.Run("send InGameArmory RedirectToArmoty");
+        Assert.True(Active("InGameArmory"));
+        help += s.Run("send InGameArmory OkClicked", "wait 0.1");
+        Assert.Contains("Application.LoadLevel(MainMenu)", help);
+        Assert.True(Active("ShotgunTutorial"));
+        Assert.False(Active("MainMenuUI"));
+    }
+
+    // J33: the pause screen's buy-coins screen hides it: a transfer refused for too few coins, one
+    // confirmed and saved, a gem bundle; closing it brings the pause screen back.
+    [Fact]
+    public void InGameTransferAndOneRefused() {
+        Session s = new Session();
+        DatabaseGetter.AddCoinsGems(100000, 0);
+        DatabaseGetter.UnlockPowerUpSlot(2);
+        string play = Load(s, 1, 1);
+        // J21: a slot with no power-up bought to fill it shows locked.
+        Assert.True(Game.Resolve("SPowerUp2").GetComponent<PowerUpHolderStatus>().unlocked);
+        Assert.Equal("Holder_PowerUp_Off", SpriteName("SPowerUp2"));
+        play += s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start) + s.Run("click Pause", "click PauseHolder/BuyCoins");
+        Assert.True(Active("BuyCoinsRoot"));
+        Assert.False(Active("PauseRoot"));
+        string refused = s.Run("send BuyHolder Transfer300");
+        Assert.True(Active("BuyHolder/NoTransfer"));
+        Assert.False(Active("BuyHolder/TransferOK"));
+        refused += s.Run("send BuyHolder OkNoTransfer");
+        Assert.False(Active("BuyHolder/NoTransfer"));
+
+        string transfer = s.Run("send BuyHolder Transfer100");
+        Assert.True(Active("BuyHolder/TransferOK"));
+        Assert.Equal("100.000", Text("TransferOK/Coins"));
+        Assert.Equal("50", Text("TransferOK/Gems"));
+        transfer += s.Run("send BuyHolder Yes");
+        Assert.False(Active("BuyHolder/TransferOK"));
+        Assert.Equal("25000", Text("BuyHolder/Coins"));
+        Assert.Equal("70", Text("BuyHolder/Gems"));
+        Assert.Equal(25000, DatabaseGetter.GetPlayerInformation().coins);
+        Assert.Equal(70, DatabaseGetter.GetPlayerInformation().gems);
+
+        string bundle = s.Run("send BuyHolder Buy100");
+        Assert.Equal("0.99", Text("TransferGemsOK/Money"));
+        bundle += s.Run("send BuyHolder GemsYes");
+        Assert.False(Active("BuyHolder/TransferGemsOK"));
+        Assert.Equal(170, DatabaseGetter.GetPlayerInformation().gems);
+
+        string back = s.Run("send BuyCoinsRoot Hide");
+        Assert.False(Active("BuyCoinsRoot"));
+        Assert.True(Active("PauseRoot"));
+    }
+
+    // J29: W1 L9 first won: the Shield's card shows its price; a tap on it buys it.
+    [Fact]
+    public void NewItemCardBought() {
+        Session s = new Session();
+        string play = Armed(s, 9) + s.Run(start);
+        play += s.Run("send BirdsTutorial CloseTutorial");
+        play += Shoot(s, Won, 300f, "Egg", "Birds");
+        play += s.Run("wait 12");
+        Assert.True(Active("NewItem"));
+        DatabaseInformation.PowerUps shield = DatabaseGetter.GetPowerupsInformation().Find(p => p.name == "Shield");
+        Assert.True(shield.unlocked);
+        Assert.Equal("GetIt", SpriteName("NewItem/Item"));
+        Assert.Equal("Shield", SpriteName("NewItem/Item/Icon"));
+        Assert.Equal(shield.coins.ToString(), Text("NewItem/Item/Coins"));
+        Assert.Equal(shield.time + "SEC", Text("NewItem/Damage/Label"));
+        int coins = DatabaseGetter.GetPlayerInformation().coins;
+        string buy = s.Run("click NewItem");
+        Assert.False(Active("NewItem"));
+        Assert.Contains("YOU GOT A NEW POWER-UP", Text("WinHolder/Done"));
+        Assert.True(DatabaseGetter.GetPowerupsInformation().Find(p => p.name == "Shield").purchased);
+        Assert.Equal(coins - shield.coins, DatabaseGetter.GetPlayerInformation().coins);
+    }
+
+    // J18 in GamePlay: ScreenSizeSupportGame fits the roots to a 4:3 and a 16:10 screen.
+    [Theory]
+    [InlineData(1024, 768, 1278, -0.14f)]
+    [InlineData(1280, 800, 1136, -0.10f)]
+    public void RootsFitTheScreen(int width, int height, int rootHeight, float offset) {
+        Session s = new Session();
+        try {
+            Screen.width = width;
+            Screen.height = height;
+            Load(s, 1, 1);
+            Assert.Equal(rootHeight, Game.Resolve("SelectWeaponsRoot").GetComponent<UIRoot>().maximumHeight);
+            Assert.Equal(rootHeight, Game.Resolve("HUD").GetComponent<UIRoot>().minimumHeight);
+            Assert.Equal(offset, Game.Resolve("SelectWeapons").GetComponent<UIAnchor>().relativeOffset.y);
+            Assert.Equal(offset, Game.Resolve("WinHolder").GetComponent<UIAnchor>().relativeOffset.y);
+        } finally {
+            Screen.width = 1280;
+            Screen.height = 720;
+        }
     }
 }

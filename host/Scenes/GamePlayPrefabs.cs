@@ -4,16 +4,6 @@ using static Host.Build;
 
 namespace Host {
 
-    // Stands in for NGUI's UIButtonActivate wiring: a tap on the button shows (or hides) its target.
-    public class ButtonActivate : MonoBehaviour {
-        public GameObject target;
-        public bool state = true;
-
-        void OnClick() {
-            target.SetActive(state);
-        }
-    }
-
     // The GamePlay scene's prefabs: objects out of the scene, copied by Instantiate.
     public static partial class GamePlayScene {
 

@@ -417,8 +417,9 @@ namespace Host {
             sizes.winRoot = root.GetComponent<UIRoot>();
             GameObject p1w = Anchor("WinP1W", root).gameObject;
             sizes.winP1w = p1w;
-            WinSceneSelection selection = p1w.AddComponent<WinSceneSelection>();
-            selection.regular_P1W = Obj("P1W_Win", p1w);
+            // After the characters, so that the one it shows is enabled once.
+            WinSceneSelection selection = Obj("P1WSelection", root).AddComponent<WinSceneSelection>();
+            selection.regular_P1W = Obj("P1W_Win", p1w, false);
             selection.regular_P1W.AddComponent<Animation>();
             selection.regular_P1W.AddComponent<P1wAnimation>().sceneType = "Win";
             selection.monument_P1W = Obj("P1W_Monument", p1w, false);
@@ -443,15 +444,12 @@ namespace Host {
             UIStarSystem stars = starsObject.AddComponent<UIStarSystem>();
             StartWithDelay delay = starsObject.AddComponent<StartWithDelay>();
             delay.timeDelay = 2f;
-            ResetParticle reset = starsObject.AddComponent<ResetParticle>();
-            reset.particles = monuments.fireworks;
             GameObject[] on = new GameObject[3], off = new GameObject[3], labels = new GameObject[3];
             for (int i = 0; i < 3; i++) {
                 string n = "Star" + (i + 1);
                 off[i] = Sprite(n + "_Off", starsObject, "Star_Off").gameObject;
                 on[i] = Sprite(n + "_On", starsObject, "Star_On").gameObject;
                 labels[i] = Obj(n + "_Label", starsObject);
-                labels[i].AddComponent<StarLabels>();
                 Tween<TweenScale>(labels[i], 0.3f);
                 Label("Coins", labels[i], "");
                 if (i > 0) {
@@ -460,7 +458,8 @@ namespace Host {
                 }
                 // A star that has faded in shows its reward.
                 Tween<TweenScale>(on[i], 0.3f);
-                Tween<TweenAlpha>(on[i], 0.3f, labels[i], "Show");
+                Tween<TweenAlpha>(on[i], 0.3f, on[i], "DelayedShow");
+                on[i].AddComponent<StartWithDelay>().target = labels[i];
             }
             // After the first star the coins and gems are counted, and a boss level's monument rises.
             on[0].GetComponent<TweenScale>().eventReceiver = starsObject;
@@ -590,7 +589,8 @@ namespace Host {
             sizes.loseP1w = p1w;
             GameObject holder = Anchor("LoseHolder", root).gameObject;
             sizes.loseHolder = holder;
-            ReviveStatus status = holder.AddComponent<ReviveStatus>();
+            // After the panels it shows, so that the one it shows is enabled once.
+            ReviveStatus status = Obj("ReviveStatus", root).AddComponent<ReviveStatus>();
             status.reviveHolder = Obj("Revive", holder);
             status.counter = Label("Counter", status.reviveHolder, "5");
             P1W("P1W_Beg", status.reviveHolder, "Beg");

@@ -160,8 +160,11 @@ namespace UnityEngine {
 
         internal static void Activate(GameObject go) {
             if (!go.activeInHierarchy) return;
+            // A child that a script switches on in OnEnable is activated by that call already.
+            List<Transform> children = new List<Transform>();
+            foreach (Transform child in go.transform) if (child.gameObject.activeSelf) children.Add(child);
             foreach (Component c in go.components.ToArray()) Awaken(c);
-            foreach (Transform child in go.transform) if (child.gameObject.activeSelf) Activate(child.gameObject);
+            foreach (Transform child in children) Activate(child.gameObject);
         }
 
         internal static void Awaken(Component c) {
