@@ -239,10 +239,6 @@ namespace UnityEngine {
             return null;
         }
 
-        public static GameObject FindWithTag(string tag) {
-            return FindGameObjectWithTag(tag);
-        }
-
         public static GameObject FindGameObjectWithTag(string tag) {
             GameObject[] all = FindGameObjectsWithTag(tag);
             return all.Length > 0 ? all[0] : null;
@@ -317,28 +313,12 @@ namespace UnityEngine {
             foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true;
         }
 
-        public void StopCoroutine(IEnumerator routine) {
-            foreach (Coroutine c in coroutines) if (c.routine == routine) c.done = true;
-        }
-
         public void StopAllCoroutines() {
             foreach (Coroutine c in coroutines) c.done = true;
         }
 
         public void Invoke(string methodName, float time) {
             Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.time + time });
-        }
-
-        public void CancelInvoke(string methodName) {
-            Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName) {
-            return Engine.invokes.Exists(i => i.target == this && i.method == methodName);
-        }
-
-        public static void print(object message) {
-            Debug.Log(message);
         }
     }
 }

@@ -297,13 +297,11 @@ namespace UnityEngine {
         public static float deltaTime;
         public static float time;
         public static float realtimeSinceStartup;
-        public static int frameCount;
 
         internal static void Advance() {
             deltaTime = Engine.frameStep * timeScale;
             time += deltaTime;
             realtimeSinceStartup += Engine.frameStep;
-            frameCount++;
         }
 
         internal static void Reset() {
@@ -311,7 +309,6 @@ namespace UnityEngine {
             deltaTime = 0f;
             time = 0f;
             realtimeSinceStartup = 0f;
-            frameCount = 0;
         }
     }
 
