@@ -117,7 +117,6 @@ namespace UnityEngine {
 
     public sealed class GameObject : Object {
         public string tag = "Untagged";
-        public int layer;
         internal List<Component> components = new List<Component>();
         internal bool active = true;
         internal bool keep;
@@ -158,10 +157,6 @@ namespace UnityEngine {
                 active = false;
                 if (was) Engine.Deactivate(this);
             }
-        }
-
-        public bool CompareTag(string t) {
-            return tag == t;
         }
 
         public T AddComponent<T>() where T : Component {
@@ -270,7 +265,6 @@ namespace UnityEngine {
         public Animation animation { get { return go.animation; } }
         public Camera camera { get { return go.camera; } }
 
-        public bool CompareTag(string t) { return go.tag == t; }
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public Component GetComponent(string type) { return go.GetComponent(type); }

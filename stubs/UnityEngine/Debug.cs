@@ -9,7 +9,5 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Engine.Print("Debug.Log: " + Text(message)); }
-        public static void LogWarning(object message) { Engine.Print("Debug.LogWarning: " + Text(message)); }
-        public static void LogError(object message) { Engine.Print("Debug.LogError: " + Text(message)); }
     }
 }
