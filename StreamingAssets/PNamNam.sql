@@ -62,18 +62,19 @@ INSERT INTO T_PLANES
 WITH RECURSIVE p(N) AS (SELECT 0 UNION ALL SELECT N + 1 FROM p WHERE N < 65)
 SELECT N + 1, N / 3 + 1, 0.0, 3.0 + N % 3, 20.0 + 10 * (N % 3) FROM p ORDER BY N;
 
--- Explosives on the ground: one in every level, a second in even levels.
+-- Explosives where the birds pass, so that a blast (radius 6) catches those flying near: one in the
+-- nearest plane of every level, a second in the middle plane of even levels.
 CREATE TABLE T_EXPLOSIVES (WORLD_ID INTEGER, LEVEL_ID INTEGER, POS_X REAL, POS_Y REAL, POS_Z REAL);
 INSERT INTO T_EXPLOSIVES
-SELECT WORLD_ID, ID, -4.0 + 4 * (ID % 3), 0.5, 14.0 FROM T_LEVELS
-UNION ALL SELECT WORLD_ID, ID, 5.0 - ID % 4, 0.5, 18.0 FROM T_LEVELS WHERE ID % 2 = 0
+SELECT WORLD_ID, ID, -4.0 + 4 * (ID % 3), 7.0, 20.0 FROM T_LEVELS
+UNION ALL SELECT WORLD_ID, ID, 5.0 - ID % 4, 9.0, 30.0 FROM T_LEVELS WHERE ID % 2 = 0
 ORDER BY 1, 2;
 
 -- Birds; the bird tutorials name Harley (W1 L3), Bird_Ground (L4), Bird_Fast (L5), Bird_Kamikaze (L7),
 -- Bird_Mecha (L9), Truck (L10), Bird_AirKamikaze (L11), Plane_Small (L12) and Plane_Large (W2 L11).
 -- Bird and Bird_Shooter are plain birds; MiniBoss and Boss are read by name for the boss fights.
 -- WAVY_MVT, WAVE_DIFFICULTY (1-3) and WAVE_LOCATION ('x', 'y' or 'z') drive WaveMvt. DAMAGE is what
--- an egg (or the bird itself) takes from the player's health; RELOAD is the seconds between eggs.
+-- an egg takes from the player's health; RELOAD is the seconds between eggs.
 CREATE TABLE T_BIRDS (ID INTEGER PRIMARY KEY, NAME TEXT, SPEED REAL, WAVY_MVT INTEGER, WAVE_DIFFICULTY INTEGER,
     WAVE_LOCATION TEXT, HEALTH REAL, CAN_SHOOT INTEGER, DAMAGE INTEGER, RELOAD REAL, COINS INTEGER, GEMS INTEGER, XP INTEGER);
 INSERT INTO T_BIRDS VALUES

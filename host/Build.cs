@@ -12,6 +12,17 @@ namespace Host {
         }
     }
 
+    // Stands in for NGUI's button message wiring (the button's OnClick event naming a method): a
+    // tap on the button calls that method on the target's scripts.
+    public class ButtonMessage : MonoBehaviour {
+        public GameObject target;
+        public string functionName;
+
+        void OnClick() {
+            foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>()) Engine.Call(script, functionName, null);
+        }
+    }
+
     // Blank objects for the scenes: what a Unity scene file would hold, without art.
     public static class Build {
 
@@ -48,6 +59,27 @@ namespace Host {
             GameObject go = Obj(name, parent);
             go.AddComponent<BoxCollider>();
             return go;
+        }
+
+        // Wires a button's tap to a method of the target's scripts.
+        public static GameObject Message(GameObject button, GameObject target, string method) {
+            ButtonMessage message = button.AddComponent<ButtonMessage>();
+            message.target = target;
+            message.functionName = method;
+            return button;
+        }
+
+        // A buy-coins screen's buttons: coins to gems, gem bundles, the confirms' Yes and No and the
+        // refusal's OK, each calling the screen's transfer script.
+        public static void TransferButtons(GameObject screen, GameObject transferOK, GameObject transferGemsOK, GameObject noTransfer) {
+            foreach (string name in new string[] { "Transfer100", "Transfer200", "Transfer300", "Buy100", "Buy500", "Buy1000", "Buy2500" }) {
+                Message(Button(name, screen), screen, name);
+            }
+            Message(Button("Yes", transferOK), screen, "Yes");
+            Message(Button("No", transferOK), screen, "No");
+            Message(Button("Yes", transferGemsOK), screen, "GemsYes");
+            Message(Button("No", transferGemsOK), screen, "GemsNo");
+            Message(Button("OK", noTransfer), screen, "OkNoTransfer");
         }
 
         public static AudioClip Clip(string name) {

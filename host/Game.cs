@@ -42,11 +42,13 @@ namespace Host {
         public static bool Run(string line) {
             string[] w = line.Trim().Split(new char[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
             if (w.Length == 0) return true;
+            // click and show take the rest of the line: a name may hold spaces ("GetIt Button").
+            string path = w.Length > 1 ? line.Trim().Substring(w[0].Length).Trim() : null;
             switch (w[0]) {
                 case "click": {
-                    GameObject go = Resolve(w[1]);
+                    GameObject go = Resolve(path);
                     if (go == null || !go.activeInHierarchy || (go.GetComponent<Collider>() != null && !go.GetComponent<Collider>().enabled)) {
-                        Engine.Print("cannot click " + w[1]);
+                        Engine.Print("cannot click " + path);
                     } else {
                         go.SendMessage("OnClick");
                     }
@@ -84,7 +86,7 @@ namespace Host {
                     Engine.Frame();
                     break;
                 case "show":
-                    Show(w.Length > 1 ? w[1] : null);
+                    Show(path);
                     break;
                 case "quit":
                     return false;
@@ -97,6 +99,10 @@ namespace Host {
 
         static float Num(string s) {
             return float.Parse(s, CultureInfo.InvariantCulture);
+        }
+
+        static string Num(float f) {
+            return f.ToString("0.##", CultureInfo.InvariantCulture);
         }
 
         static object Argument(string s) {
@@ -158,19 +164,28 @@ namespace Host {
             foreach (GameObject go in Engine.Objects()) if (go.transform.parent == null) Show(go.transform, 0);
         }
 
+        // Nothing is listed under a hidden parent.
         static void Show(Transform t, int depth) {
-            if (!t.gameObject.activeSelf) return;
+            if (!t.gameObject.activeInHierarchy) return;
             StringBuilder line = new StringBuilder(new string(' ', depth * 2) + t.name);
             UILabel label = t.GetComponent<UILabel>();
             if (label != null) line.Append(" \"" + label.text + "\"");
             UISprite sprite = t.GetComponent<UISprite>();
             if (sprite != null) {
                 line.Append(" [" + sprite.spriteName + "]");
-                if (sprite.fillAmount < 1f) line.Append(" fill " + sprite.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
+                if (sprite.fillAmount < 1f) line.Append(" fill " + Num(sprite.fillAmount));
             }
+            UIWidget widget = t.GetComponent<UIWidget>();
+            if (widget != null && (widget.color.r < 1f || widget.color.g < 1f || widget.color.b < 1f)) {
+                line.Append(" colour " + Num(widget.color.r) + " " + Num(widget.color.g) + " " + Num(widget.color.b));
+            }
+            if (widget != null && widget.alpha < 1f) line.Append(" alpha " + Num(widget.alpha));
+            // A 3D object's place on the screen, through the camera that draws it: the one under
+            // its root, else the main camera.
             Collider col = t.GetComponent<Collider>();
-            if (col != null && col.enabled && t.root.GetComponent<UIRoot>() == null && Camera.main != null) {
-                Vector3 p = Camera.main.WorldToScreenPoint(t.position);
+            Camera cam = t.root.GetComponentInChildren<Camera>() ?? Camera.main;
+            if (col != null && col.enabled && t.root.GetComponent<UIRoot>() == null && cam != null) {
+                Vector3 p = cam.WorldToScreenPoint(t.position);
                 if (p.z > 0) line.Append(" @ " + Mathf.Round(p.x) + " " + Mathf.Round(p.y));
             }
             Engine.Print(line.ToString());

@@ -3,8 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// One spawned bird. GameEngine sets its stats from the database; the bird crosses the view at its
-/// depth, turns back at the edges, and throws an egg at the player every reload seconds if it can
-/// shoot.
+/// depth, turns back at the edges (on a frenzy level it leaves), and throws an egg at the player
+/// every reload seconds if it can shoot.
 /// </summary>
 public class Birds : MonoBehaviour
 {
@@ -20,6 +20,7 @@ public class Birds : MonoBehaviour
     public int coins;
     public int gems;
     public int xp;
+    public bool frenzy_level;
 
     private Vector3 direction;
 
@@ -48,10 +49,16 @@ public class Birds : MonoBehaviour
     {
         gameObject.transform.position += direction * speed * Time.deltaTime;
 
-        // Past either edge the bird turns back, so it stays until it is shot.
+        // Past either edge the bird turns back, so it stays until it is shot; on a frenzy level it
+        // has crossed the view and is gone, uncounted.
         Vector3 viewportPosition = Camera.main.WorldToViewportPoint(gameObject.transform.position);
         if ((viewportPosition.x < -0.15f && direction.x < 0) || (viewportPosition.x > 1.15f && direction.x > 0))
-            SetDirection();
+        {
+            if (frenzy_level)
+                Destroy(gameObject);
+            else
+                SetDirection();
+        }
     }
 
     IEnumerator CoShoot()

@@ -105,6 +105,7 @@ public class GameEngine : MonoBehaviour
         Player.PlayerInst.SetHoldersWeapons(HoldersIDs(weaponsHoldersInformation));
         PowerUp.PowerUPInst.SetHoldersPoweUps(HoldersIDs(powerUpsHoldersInformation));
         PowerUp.PowerUPInst.LockUnlockPowerUp();
+        PowerUp.PowerUPInst.UpdatePowerUps();
 
         gameRunning = true;
 
@@ -245,6 +246,7 @@ public class GameEngine : MonoBehaviour
                 bird.coins = Bird.coins;
                 bird.gems = Bird.gems;
                 bird.xp = Bird.xp;
+                bird.frenzy_level = levelInformation.frenzy_level;
 
                 if (newBird.GetComponentInChildren<WaveMvt>() != null)
                     newBird.GetComponentInChildren<WaveMvt>().StartParent(Bird.wavy_mvt, Bird.wave_difficulty, Bird.wave_location);

@@ -75,7 +75,10 @@ public class Player : MonoBehaviour
             weaponsUI[i].SetActive(weapons[i] != null);
         }
 
+        // The weapon that fires shows as selected, also when it is not in the first slot.
         int selected = SelectedWeapon();
+        if (selected >= 0)
+            weaponsUI[selected].SendMessage("OnClick");
         for (int i = 0; i < weapons.Length; i++)
         {
             if (weapons[i] != null)

@@ -75,12 +75,12 @@ public class ArmoryTests {
         List<DatabaseInformation.ArmoryPowerUpsUpgrades> p = DatabaseGetter.GetArmoryPowerUpsInformation()[2].upgrades;
         List<DatabaseInformation.ArmoryEquipmentsUpgrades> e = DatabaseGetter.GetArmoryEquipmentsInformation()[0].upgrades;
         string output = s.Run("load MainMenu", "click ArmoryButton",
-            "click Armory/Weapons/04Bazooka", "send Armory PurchaseWeapon", "show Armory/Message",
-            "click Armory/WeaponUpgrade/Back", "click Armory/Weapons/04Bazooka", "send Armory UpgradeWeapon",
-            "click Armory/TabPowerUps", "click Armory/PowerUps/Shield", "send Armory PurchasePowerUp",
-            "click Armory/PowerUpUpgrade/Back", "click Armory/PowerUps/Shield", "send Armory UpgradePowerUp",
-            "click Armory/TabEquipments", "click Armory/Equipments/Mask", "send Armory PurchaseEquipment",
-            "click Armory/EquipmentUpgrade/Back", "click Armory/Equipments/Mask", "send Armory UpgradeEquipment",
+            "click Armory/Weapons/04Bazooka", "click WeaponUpgrade/Armory_Buttons/Purchase_Button", "show Armory/Message",
+            "click Armory/WeaponUpgrade/Back", "click Armory/Weapons/04Bazooka", "click WeaponUpgrade/Armory_Buttons/Upgrade_Button",
+            "click Armory/TabPowerUps", "click Armory/PowerUps/Shield", "click PowerUpUpgrade/Armory_Buttons/Purchase_Button",
+            "click Armory/PowerUpUpgrade/Back", "click Armory/PowerUps/Shield", "click PowerUpUpgrade/Armory_Buttons/Upgrade_Button",
+            "click Armory/TabEquipments", "click Armory/Equipments/Mask", "click EquipmentUpgrade/Armory_Buttons/Purchase_Button",
+            "click Armory/EquipmentUpgrade/Back", "click Armory/Equipments/Mask", "click EquipmentUpgrade/Armory_Buttons/Upgrade_Button",
             "show Armory/Message", "click Armory/EquipmentUpgrade/Back");
         Assert.Contains("YOU HAVE SUCCESSFULLY PURCHASED THE BAZOOKA", output);
         Assert.Contains("YOU HAVE SUCCESSFULLY UPGRADED YOUR MASK", output);
@@ -111,7 +111,7 @@ public class ArmoryTests {
     public void TooFewCoinsOpensTheBuyCoinsPanelAndChangesNothing() {
         Session s = new Session();
         DatabaseGetter.SetCoinsGems(10, 0);
-        s.Run("click ArmoryButton", "click Armory/Weapons/01HandGun", "send Armory UpgradeWeapon");
+        s.Run("click ArmoryButton", "click Armory/Weapons/01HandGun", "click WeaponUpgrade/Armory_Buttons/Upgrade_Button");
         Assert.True(Active("Armory/BuyCoins"));
         Assert.False(Active("Armory/CoinsGems"));
         Assert.False(Active("Armory/Message"));
@@ -124,20 +124,21 @@ public class ArmoryTests {
     public void CoinsAreTransferredToGemsOrRefused() {
         Session s = new Session();
         DatabaseGetter.SetCoinsGems(150000, 20);
-        s.Run("click ArmoryButton", "click Armory/CoinsGems/Add", "send Armory/BuyCoins Transfer100");
+        s.Run("click ArmoryButton", "click Armory/CoinsGems/Add", "click Armory/BuyCoins/Transfer100");
         Assert.True(Active("Armory/BuyCoins/TransferOK"));
         Assert.Equal("100.000", Text("Armory/BuyCoins/TransferOK/Coins"));
-        s.Run("send Armory/BuyCoins Yes");
+        s.Run("click Armory/BuyCoins/TransferOK/Yes");
         Assert.Equal(50000, Player().coins);
         Assert.Equal(70, Player().gems);
         Assert.Equal("70", Text("Armory/BuyCoins/Gems"));
 
-        s.Run("send Armory/BuyCoins Transfer100");
+        s.Run("click Armory/BuyCoins/Transfer100");
         Assert.True(Active("Armory/BuyCoins/NoTransfer"));
         Assert.False(Active("Armory/BuyCoins/TransferOK"));
         Assert.Equal(50000, Player().coins);
 
-        string output = s.Run("send Armory/BuyCoins OkNoTransfer", "send Armory/BuyCoins Buy500", "send Armory/BuyCoins GemsPurchaseSuccessful");
+        string output = s.Run("click Armory/BuyCoins/NoTransfer/OK", "click Armory/BuyCoins/Buy500", "click Armory/BuyCoins/TransferGemsOK/Yes", "send Armory/BuyCoins GemsPurchaseSuccessful");
+        Assert.False(Active("Armory/BuyCoins/NoTransfer"));
         Assert.Equal("3.99", Text("Armory/BuyCoins/TransferGemsOK/Money"));
         Assert.Contains("Cash", output);
         Assert.Equal(570, Player().gems);
@@ -154,16 +155,16 @@ public class ArmoryTests {
         Assert.Equal(1f, Game.Resolve("Packs/Shop/Grid/01Bazooka/GetIt Button").GetComponent<UISprite>().alpha);
         Assert.True(Game.Resolve("Packs/Shop/Grid/02DualGun/GetIt Button").GetComponent<UISprite>().alpha < 0.5f);
 
-        s.Run("send Packs BuyDualGun");
+        s.Run("click Packs/Shop/Grid/02DualGun/GetIt Button");
         Assert.False(Active("Packs/Message"));
-        s.Run("send Packs BuyBazooka");
+        s.Run("click Packs/Shop/Grid/01Bazooka/GetIt Button");
         Assert.Equal("BAZOOKA PACK", Text("Packs/Message/Item"));
         Assert.Equal(25000 + 50000, Player().coins);
         Assert.Equal(20 + 25, Player().gems);
         Assert.True(DatabaseGetter.GetArmoryWeaponsInformation()[3].purchased);
         Assert.NotNull(Game.Resolve("Packs/Shop/Grid/01Bazooka"));
 
-        s.Run("send Packs OK");
+        s.Run("click Packs/Message/OK");
         Assert.False(Active("Packs/Message"));
         Assert.Null(Game.Resolve("Packs/Shop/Grid/01Bazooka"));
         Assert.NotNull(Game.Resolve("Packs/Shop/Grid/02DualGun"));

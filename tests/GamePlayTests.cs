@@ -13,7 +13,7 @@ public class GamePlayTests {
     // W1 L1 from the menu: the world card, then the level button.
     static Session FirstLevel() {
         Session s = new Session();
-        s.Run("send Worlds/World(Clone) LoadLevels", "send Levels/Holder(Clone)/Level(Clone) goToLevel");
+        s.Run("click Worlds/World(Clone)", "click Levels/Holder(Clone)/Level(Clone)");
         return s;
     }
 
@@ -24,8 +24,8 @@ public class GamePlayTests {
         return s.Run("load GamePlay");
     }
 
-    // The loadout's Start: a tap saves the holders, its wiring calls StartGame.
-    static readonly string[] start = { "click Start", "send Start StartGame" };
+    // The loadout's Start: a tap saves the holders and starts the level.
+    const string start = "click Start";
 
     static bool Active(string path) {
         GameObject go = Game.Resolve(path);
@@ -113,7 +113,7 @@ public class GamePlayTests {
         Assert.Equal(Camera.main.transform.position, Camera.main.GetComponent<CameraBehavior>().camPosition);
         Assert.Equal(DatabaseGetter.GetExplosiveElements("1", "1").Count, GameObject.FindGameObjectsWithTag("Explosive").Length);
 
-        string play = s.Run("send W_HandGun SetWeaponAsSelected");
+        string play = s.Run("click W_HandGun");
         Assert.Equal("Weapon_HandGun_On", SpriteName("SWeapon1/Icon"));
         play += s.Run(start);
         Assert.Equal(1, DatabaseGetter.GetWeaponsHolders()[0].weaponid);
@@ -152,12 +152,12 @@ public class GamePlayTests {
         Assert.Equal("Holder_Weapon_On", SpriteName("SWeapon2"));
         Assert.True(Active("LevelStars/Star3"));
         // A filled slot empties; the locked fourth opens the worlds pack.
-        replay += s.Run("send SWeapon1 DeselectWeapon");
+        replay += s.Run("click SWeapon1");
         Assert.False(Active("SWeapon1/Icon"));
         Assert.False(Active("W_HandGun/Equipped"));
-        replay += s.Run("send SWeapon4 DeselectWeapon");
+        replay += s.Run("click SWeapon4");
         Assert.True(Active("PackRoot"));
-        replay += s.Run("click PackHolder/Close", "send W_HandGun SetWeaponAsSelected");
+        replay += s.Run("click PackHolder/Close", "click W_HandGun");
         Assert.Equal("Weapon_HandGun_On", SpriteName("SWeapon1/Icon"));
         replay += s.Run(start);
         replay += s.Run("wait 3");
@@ -179,7 +179,7 @@ public class GamePlayTests {
     [Fact]
     public void LevelLostRevivedOnceThenLostForGood() {
         Session s = new Session();
-        string play = Load(s, 1, 2) + s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start);
+        string play = Load(s, 1, 2) + s.Run("click W_HandGun") + s.Run(start);
         play += Shoot(s, () => Game.Resolve("ExplodingEgg(Clone)") != null, 120f, "Egg");
         play += Shoot(s, () => Health() < 10, 120f);
         Assert.True(Game.Resolve("DamageLeft").transform.childCount > 0);
@@ -198,7 +198,7 @@ public class GamePlayTests {
         Assert.Equal("6", Text("Revive/Counter"));
         Assert.Matches("NGUI Sound plays Lose[1-7]", play + lose);
 
-        string revive = s.Run("send GameEngine Revive");
+        string revive = s.Run("click ReviveButton");
         Assert.False(Active("LoseRoot"));
         Assert.Equal(PlayerInfomration.playerInformationInst.maxHealth, Health());
         Assert.Equal(1f, Game.Resolve("HealthBar_Bar").GetComponent<UISprite>().fillAmount);
@@ -211,7 +211,7 @@ public class GamePlayTests {
         Assert.False(Active("LoseHolder/Revive"));
         Assert.True(Active("LoseHolder/GameOver"));
         Assert.Contains("NGUI Sound plays GameOver", revive);
-        revive += s.Run("send GameEngine Revive", "wait 1");
+        Assert.Contains("cannot click ReviveButton", s.Run("click ReviveButton", "wait 1"));
         Assert.True(Active("LoseHolder/GameOver"));
         Assert.Contains("Application.LoadLevel(MainMenu)", s.Run("click GameOver/Menu"));
         Assert.Equal(1f, Time.timeScale);
@@ -225,7 +225,7 @@ public class GamePlayTests {
         Session s = new Session();
         DatabaseGetter.UnlockWeapon("ShotGun");
         DatabaseGetter.UnlockWeaponSlot(2);
-        string play = Load(s, 1, 1) + s.Run("send W_HandGun SetWeaponAsSelected", "send W_ShotGun SetWeaponAsSelected") + s.Run(start);
+        string play = Load(s, 1, 1) + s.Run("click W_HandGun", "click W_ShotGun") + s.Run(start);
         Assert.Equal("Weapon_ShotGun_On", SpriteName("SWeapon2/Icon"));
         play += s.Run("wait 0.1");
         // The database's AMMO is a clip's shots, its CLIP the spare shots.
@@ -272,7 +272,7 @@ public class GamePlayTests {
     [Fact]
     public void FrenzyLevelCountSaved() {
         Session s = new Session();
-        string play = Load(s, 1, 17) + s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start);
+        string play = Load(s, 1, 17) + s.Run("click W_HandGun") + s.Run(start);
         play += Shoot(s, () => Active("FrenzyRoot"), 400f, "Birds");
         int birds = GameEngine.gameEngineInst.frenzyBirds;
         Assert.Contains("NGUI Sound plays Combo_X4_X5", play);
@@ -308,14 +308,13 @@ public class GamePlayTests {
         DatabaseGetter.UnlockPowerUpSlot(1);
         DatabaseGetter.UnlockPowerUpSlot(2);
         DatabaseGetter.UpgradePowerUP("Freeze", 3);
-        string play = Load(s, 1, 1) + s.Run("send W_HandGun SetWeaponAsSelected", "send PowerUpScroller/Freeze SetPowerUpAsSelected", "send PowerUpScroller/Homing SetPowerUpAsSelected");
+        string play = Load(s, 1, 1) + s.Run("click W_HandGun", "click PowerUpScroller/Freeze", "click PowerUpScroller/Homing");
         Assert.Equal("PowerUp_Freeze", SpriteName("SPowerUp1/Icon"));
         Assert.True(Active("SPowerUp1/Upgrades/Upgrade3"));
         play += s.Run(start);
         Assert.Equal("PUP_Freeze_On", SpriteName("PowerUp1"));
         Assert.Equal("PUP_Homing_On", SpriteName("PowerUp2"));
         Assert.Equal("PUP_2_Cooldown", SpriteName("PowerUp2/Cooldown"));
-        play += s.Run("send PowerUps UpdatePowerUps");
         Assert.True(Active("PowerUp1/Upgrades_On_Selected/Upgrade3"));
         Assert.False(Active("PowerUp1/Upgrades_On_Selected/Upgrade4"));
 
@@ -323,14 +322,14 @@ public class GamePlayTests {
         List<DatabaseInformation.PowerUps> stats = DatabaseGetter.GetPowerupsInformation();
         DatabaseInformation.PowerUps freeze = stats.Find(p => p.name == "Freeze");
         play += s.Run("tap 640 700", "wait 0.1");
-        string cast = s.Run("send PowerUps PowerUp1", "wait 0.5");
+        string cast = s.Run("click PowerUp1", "wait 0.5");
         Assert.Contains("NGUI Sound plays Freeze", cast);
         Assert.StartsWith(DatabaseGetter.GetWeaponsInformation()[0].ammo + "/", Text("Weapon1/Ammo"));
         Assert.True(Active("PowerUps/ShockWave"));
         Assert.Equal(0.3f, Time.timeScale);
         Assert.Equal("PUP_Freeze_Off", SpriteName("PowerUp1"));
         Assert.True(Active("PowerUp1/Upgrades_Off_Selected"));
-        string refused = s.Run("send PowerUps PowerUp1");
+        string refused = s.Run("click PowerUp1");
         Assert.DoesNotContain("Freeze", refused);
         cast += s.Run("wait " + (freeze.time + 1f).ToString(CultureInfo.InvariantCulture));
         Assert.Equal(1f, Time.timeScale);
@@ -346,30 +345,30 @@ public class GamePlayTests {
         foreach (GameObject bird in GameObject.FindGameObjectsWithTag("Birds")) if (bird.renderer.isVisible) birds++;
         Assert.True(birds > 0);
         int kills = GameEngine.gameEngineInst.frenzyBirds;
-        cast += s.Run("send PowerUps PowerUp2", "wait 0.05");
+        cast += s.Run("click PowerUp2", "wait 0.05");
         Assert.Equal("PUP_Homing_Off", SpriteName("PowerUp2"));
         cast += s.Run("wait 2");
         Assert.Equal(Math.Min(birds, homing.elements), GameEngine.gameEngineInst.frenzyBirds - kills);
         cast += s.Run("send PowerUps ResetPowerUps");
         Assert.Equal(1f, Fill("PowerUp2/Cooldown"));
-        cast += s.Run("send PowerUps PowerUp2", "wait 0.05");
+        cast += s.Run("click PowerUp2", "wait 0.05");
         Assert.Equal("PUP_Homing_Off", SpriteName("PowerUp2"));
 
         // Replayed with Shield and the A-bomb instead.
-        string second = s.Run("click Pause", "click PauseHolder/Replay", "wait 0.1", "send SPowerUp1 DeselectPowerUp", "send SPowerUp2 DeselectPowerUp");
+        string second = s.Run("click Pause", "click PauseHolder/Replay", "wait 0.1", "click SPowerUp1", "click SPowerUp2");
         Assert.False(Active("SPowerUp1/Icon"));
-        second += s.Run("send PowerUpScroller/Shield SetPowerUpAsSelected", "send PowerUpScroller/ABomb SetPowerUpAsSelected", "send W_HandGun SetWeaponAsSelected");
+        second += s.Run("click PowerUpScroller/Shield", "click PowerUpScroller/ABomb", "click W_HandGun");
         second += s.Run(start);
         Assert.Equal("PUP_Shield_On", SpriteName("PowerUp1"));
         Assert.Equal("PUP_ABomb_On", SpriteName("PowerUp2"));
-        second += s.Run("wait 3", "send PowerUps PowerUp1", "wait 0.5");
+        second += s.Run("wait 3", "click PowerUp1", "wait 0.5");
         Assert.Contains("NGUI Sound plays Shield", second);
         Assert.True(Active("Main Camera/Shield"));
         Assert.False(PlayerInfomration.playerInformationInst.TakeDamage);
         PlayerInfomration.playerInformationInst.DecreaseHealth(3);
         Assert.Equal(PlayerInfomration.playerInformationInst.maxHealth, Health());
         kills = GameEngine.gameEngineInst.frenzyBirds;
-        string bomb = s.Run("send PowerUps PowerUp2", "wait 1");
+        string bomb = s.Run("click PowerUp2", "wait 1");
         Assert.Contains("NGUI Sound plays ABomb_Activate", bomb);
         Assert.Contains("Particle_Rain particles play", bomb);
         bomb += s.Run("wait 5");
@@ -387,7 +386,7 @@ public class GamePlayTests {
         DatabaseGetter.UnlockWeapon("Rifle");
         DatabaseGetter.UnlockWeaponSlot(2);
         DatabaseGetter.UnlockWeaponSlot(3);
-        return Load(s, 1, level) + s.Run("send W_HandGun SetWeaponAsSelected", "send W_ShotGun SetWeaponAsSelected", "send W_Rifle SetWeaponAsSelected");
+        return Load(s, 1, level) + s.Run("click W_HandGun", "click W_ShotGun", "click W_Rifle");
     }
 
     static int BossLevel(Session s, int level, out string printed) {
@@ -465,7 +464,7 @@ public class GamePlayTests {
     [Fact]
     public void HarleyTutorialThenArmoryHelp() {
         Session s = new Session();
-        string play = Load(s, 1, 3) + s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start);
+        string play = Load(s, 1, 3) + s.Run("click W_HandGun") + s.Run(start);
         Assert.True(Active("BirdsTutorial/Pictures/Harley"));
         Assert.True(Active("BirdsTutorial/Texts/Harley"));
         Assert.False(Active("BirdsTutorial/Pictures/Bird_Ground"));
@@ -473,7 +472,7 @@ public class GamePlayTests {
         Assert.Equal(0.05f, Game.Resolve("Main Camera").GetComponent<AudioSource>().volume);
         play += s.Run("wait 5");
         Assert.Equal(0, GameEngine.gameEngineInst.wave_index);
-        play += s.Run("send BirdsTutorial CloseTutorial", "wait 3");
+        play += s.Run("click BirdsTutorial/Close", "wait 3");
         Assert.False(Active("BirdsTutorial"));
         Assert.Equal(0.25f, Game.Resolve("Main Camera").GetComponent<AudioSource>().volume);
         Assert.Equal(1, GameEngine.gameEngineInst.wave_index);
@@ -483,9 +482,9 @@ public class GamePlayTests {
         Assert.True(Active("PauseHolder/Armory"));
         Assert.False(Active("PauseHolder/Menu"));
         Assert.False(Active("PauseHolder/Replay"));
-        help += s.Run("send InGameArmory RedirectToArmoty");
+        help += s.Run("click PauseHolder/Armory");
         Assert.True(Active("InGameArmory"));
-        help += s.Run("send InGameArmory OkClicked", "wait 0.1");
+        help += s.Run("click InGameArmory/OK", "wait 0.1");
         Assert.Contains("Application.LoadLevel(MainMenu)", help);
         Assert.True(Active("ShotgunTutorial"));
         Assert.False(Active("MainMenuUI"));
@@ -502,33 +501,33 @@ public class GamePlayTests {
         // J21: a slot with no power-up bought to fill it shows locked.
         Assert.True(Game.Resolve("SPowerUp2").GetComponent<PowerUpHolderStatus>().unlocked);
         Assert.Equal("Holder_PowerUp_Off", SpriteName("SPowerUp2"));
-        play += s.Run("send W_HandGun SetWeaponAsSelected") + s.Run(start) + s.Run("click Pause", "click PauseHolder/BuyCoins");
+        play += s.Run("click W_HandGun") + s.Run(start) + s.Run("click Pause", "click PauseHolder/BuyCoins");
         Assert.True(Active("BuyCoinsRoot"));
         Assert.False(Active("PauseRoot"));
-        string refused = s.Run("send BuyHolder Transfer300");
+        string refused = s.Run("click BuyHolder/Transfer300");
         Assert.True(Active("BuyHolder/NoTransfer"));
         Assert.False(Active("BuyHolder/TransferOK"));
-        refused += s.Run("send BuyHolder OkNoTransfer");
+        refused += s.Run("click NoTransfer/OK");
         Assert.False(Active("BuyHolder/NoTransfer"));
 
-        string transfer = s.Run("send BuyHolder Transfer100");
+        string transfer = s.Run("click BuyHolder/Transfer100");
         Assert.True(Active("BuyHolder/TransferOK"));
         Assert.Equal("100.000", Text("TransferOK/Coins"));
         Assert.Equal("50", Text("TransferOK/Gems"));
-        transfer += s.Run("send BuyHolder Yes");
+        transfer += s.Run("click TransferOK/Yes");
         Assert.False(Active("BuyHolder/TransferOK"));
         Assert.Equal("25000", Text("BuyHolder/Coins"));
         Assert.Equal("70", Text("BuyHolder/Gems"));
         Assert.Equal(25000, DatabaseGetter.GetPlayerInformation().coins);
         Assert.Equal(70, DatabaseGetter.GetPlayerInformation().gems);
 
-        string bundle = s.Run("send BuyHolder Buy100");
+        string bundle = s.Run("click BuyHolder/Buy100");
         Assert.Equal("0.99", Text("TransferGemsOK/Money"));
-        bundle += s.Run("send BuyHolder GemsYes");
+        bundle += s.Run("click TransferGemsOK/Yes");
         Assert.False(Active("BuyHolder/TransferGemsOK"));
         Assert.Equal(170, DatabaseGetter.GetPlayerInformation().gems);
 
-        string back = s.Run("send BuyCoinsRoot Hide");
+        string back = s.Run("click BuyHolder/Close");
         Assert.False(Active("BuyCoinsRoot"));
         Assert.True(Active("PauseRoot"));
     }
@@ -538,7 +537,7 @@ public class GamePlayTests {
     public void NewItemCardBought() {
         Session s = new Session();
         string play = Armed(s, 9) + s.Run(start);
-        play += s.Run("send BirdsTutorial CloseTutorial");
+        play += s.Run("click BirdsTutorial/Close");
         play += Shoot(s, Won, 300f, "Egg", "Birds");
         play += s.Run("wait 12");
         Assert.True(Active("NewItem"));

@@ -45,14 +45,14 @@ public class MainMenuTests {
     [Fact]
     public void OpeningAWorldBuildsItsLevelsOrOffersTheWorldsPack() {
         Session s = new Session();
-        s.Run("send Worlds/World(Clone)#2 LoadLevels");
+        s.Run("click Worlds/World(Clone)#2");
         Assert.True(ArmoryScene.WorldsPack.activeSelf);
         Assert.False(Active("Levels"));
 
         DatabaseGetter.SetLevelStars(2, 1, 1);
         DatabaseGetter.UnlockLevel(17, 1);
         PlayerPrefs.SetInt("ShowPacks", 0);
-        string shown = s.Run("load MainMenu", "wait 0.1", "send Worlds/World(Clone) LoadLevels", "show Levels");
+        string shown = s.Run("load MainMenu", "wait 0.1", "click Worlds/World(Clone)", "show Levels");
         Assert.Equal(1, GameInfomration.gameInfomrationInst.world);
         Assert.Equal(3, Game.Resolve("Levels").transform.childCount);   // 17 levels: 6 + 6 + 5
         Assert.Equal(6, Game.Resolve("Levels/Holder(Clone)").transform.childCount);
@@ -67,9 +67,9 @@ public class MainMenuTests {
     [Fact]
     public void BackRebuildsTheWorldCards() {
         Session s = new Session();
-        s.Run("send Worlds/World(Clone) LoadLevels");
+        s.Run("click Worlds/World(Clone)");
         Assert.Equal(0, Game.Resolve("Worlds").transform.childCount);
-        s.Run("click LevelButtons/Back", "send MainMenu Activate");
+        s.Run("click LevelButtons/Back");
         Assert.Equal(3, Game.Resolve("Worlds").transform.childCount);
         Assert.Equal(0, Game.Resolve("Levels").transform.childCount);
         Assert.True(Active("WorldButtons/SettingsButton"));
@@ -81,7 +81,7 @@ public class MainMenuTests {
         Session s = new Session();
         DatabaseGetter.UnlockLevel(3, 1);
         PlayerPrefs.SetInt("ShowPacks", 0);
-        string output = s.Run("load MainMenu", "wait 0.1", "send Worlds/World(Clone) LoadLevels", "send Holder(Clone)/Level(Clone)#2 goToLevel");
+        string output = s.Run("load MainMenu", "wait 0.1", "click Worlds/World(Clone)", "click Holder(Clone)/Level(Clone)#2");
         Assert.Contains("Application.LoadLevel(GamePlay)", output);
         Assert.Equal("GamePlay", Application.loadedLevelName);
         Assert.Equal(3, GameInfomration.gameInfomrationInst.Level);
@@ -94,43 +94,43 @@ public class MainMenuTests {
         string output = s.Run("key Escape");
         Assert.Contains("NGUI Sound plays Popup", output);
         Assert.True(Active("QuitScene"));
-        s.Run("send MainMenu DontQuitGame");
+        s.Run("click QuitScene/No");
         Assert.False(Active("QuitScene"));
-        Assert.Contains("Application.Quit", s.Run("key Escape", "send MainMenu QuitGame"));
+        Assert.Contains("Application.Quit", s.Run("key Escape", "click QuitScene/Yes"));
     }
 
     [Fact]
     public void SettingsToggleSoundVibrationAndShowCredits() {
         Session s = new Session();
-        s.Run("send SettingsButton DelayedShow", "wait 0.5");
-        string output = s.Run("send Settings ToggleSound", "send Settings ToggleVibration", "show Settings");
+        s.Run("click SettingsButton", "wait 0.5");
+        string output = s.Run("click Settings/MainButtons/Buttons/Sound", "click Settings/MainButtons/Buttons/Vibration", "show Settings");
         Assert.Contains("AudioListener.volume = 0", output);
         Assert.Contains("Icon [SoundOff]", output);
         Assert.Contains("Icon [VibrationOff]", output);
         Assert.Equal(1, PlayerPrefs.GetInt("Audio"));
         Assert.Equal(1, PlayerPrefs.GetInt("Vibration"));
-        Assert.Contains("Application.OpenURL(", s.Run("send Settings OtherGames"));
+        Assert.Contains("Application.OpenURL(", s.Run("click Settings/MainButtons/Buttons/OtherGames"));
 
-        s.Run("send Settings Credits", "wait 0.3");
+        s.Run("click Settings/MainButtons/Buttons/Credits", "wait 0.3");
         Assert.False(Active("Settings/Credits"));
         s.Run("wait 0.3");
         Assert.True(Active("Settings/Credits"));
         Assert.False(Active("Settings/MainButtons"));
 
         Assert.Contains("AudioListener.volume = 0", s.Run("load MainMenu", "wait 0.1"));
-        Assert.Contains("AudioListener.volume = 1", s.Run("send Settings ToggleSound"));
+        Assert.Contains("AudioListener.volume = 1", s.Run("click Packs/Close", "click SettingsButton", "wait 0.5", "click Settings/MainButtons/Buttons/Sound"));
     }
 
     [Fact]
     public void StoryIsToldInThreeClipsInTheMenuAndInItsScene() {
         Session s = new Session();
-        s.Run("send SettingsButton DelayedShow", "wait 0.5");
+        s.Run("click SettingsButton", "wait 0.5");
         string output = s.Run("click Settings/MainButtons/Buttons/Story", "wait 7.9");
         Assert.Contains("Main Camera stops", output);
         Assert.Contains("plays Story1", output);
         Assert.DoesNotContain("Story2", output);
         Assert.Contains("plays Story2", s.Run("wait 0.2"));
-        output = s.Run("send StoryPanel/Back ReturntoSetting", "wait 9");
+        output = s.Run("click StoryPanel/Back", "wait 9");
         Assert.Contains("NGUI Sound stops", output);
         Assert.Contains("Main Camera plays MenuMusic", output);
         Assert.DoesNotContain("Story3", output);
@@ -154,14 +154,14 @@ public class MainMenuTests {
         Session s = new Session();
         Assert.Contains("Main Camera stops", s.Run("click TutorialButton"));
         Assert.True(Active("MainMenuTutorial(Clone)/Holder/Page1"));
-        s.Run("send MainMenuTutorial(Clone)/Holder/Page1 SetNextTutorial", "wait 1");
+        s.Run("click MainMenuTutorial(Clone)/Holder/Page1/Next");
         Assert.False(Active("MainMenuTutorial(Clone)/Holder/Page1"));
         GameObject page2 = Game.Resolve("MainMenuTutorial(Clone)/Holder/Page2");
-        Assert.Equal(1f, page2.transform.localScale.x);
-        s.Run("send MainMenuTutorial(Clone)/Holder/Page2 ResetScaleTween");
         Assert.True(page2.GetComponent<TweenScale>().enabled);
         Assert.True(page2.transform.localScale.x < 0.5f);
-        string output = s.Run("send MainMenuTutorial(Clone)/Holder/Page2 SetNextTutorial", "send MainMenuTutorial(Clone)/Holder/Page3 DestroyTutorial");
+        s.Run("wait 1");
+        Assert.Equal(1f, page2.transform.localScale.x);
+        string output = s.Run("click MainMenuTutorial(Clone)/Holder/Page2/Next", "click MainMenuTutorial(Clone)/Holder/Page3/Next");
         Assert.Contains("Main Camera plays MenuMusic", output);
         Assert.Null(Game.Resolve("MainMenuTutorial(Clone)"));
     }
@@ -189,22 +189,23 @@ public class MainMenuTests {
         PlayerPrefs.SetInt("ArmoryTutorial", 1);
         Assert.Equal(75000, DatabaseGetter.GetPlayerInformation().coins);
 
-        s.Run("send Settings/MainButtons/Buttons/Reset ResetTheGame");
+        string reset = s.Run("click SettingsButton", "wait 0.5", "click Settings/MainButtons/Buttons/Reset", "wait 0.1");
+        Assert.Contains("Application.LoadLevel(MainMenu)", reset);
         Assert.Equal(25000, DatabaseGetter.GetPlayerInformation().coins);
         Assert.Equal(20, DatabaseGetter.GetPlayerInformation().gems);
         Assert.Equal(0, DatabaseGetter.GetWorldStars(1));
         DatabaseInformation.WorldsLockInfo world1 = DatabaseGetter.GetWorldAndLevelLockInformation()[0];
         Assert.False(world1.levels_lock[1].is_active);
         Assert.Equal(0, PlayerPrefs.GetInt("ArmoryTutorial"));
-        Assert.Equal(0, PlayerPrefs.GetInt("ShowPacks"));
-        Assert.Contains("Locked [Locked]", s.Run("load MainMenu", "wait 0.1", "show Worlds/World(Clone)#2"));
+        Assert.False(Active("Packs"));
+        Assert.Contains("Locked [Locked]", s.Run("show Worlds/World(Clone)#2"));
     }
 
     [Fact]
     public void ScreenSizesFitTheMenuAndTutorial() {
         Session s = new Session();
         try {
-            Assert.Contains("Working on Ipad", s.Run("screen 1024 768", "load MainMenu", "send TutorialButton OnClick"));
+            Assert.Contains("Working on Ipad", s.Run("screen 1024 768", "load MainMenu", "click TutorialButton"));
             Assert.Equal(1200, Game.Resolve("UIRoot").GetComponent<UIRoot>().minimumHeight);
             Assert.Equal(1381, Game.Resolve("MainMenuUI/Background").GetComponent<UITexture>().height);
             Assert.Equal(-0.16f, Game.Resolve("Packs/Shop").GetComponent<UIAnchor>().relativeOffset.y);
@@ -212,14 +213,14 @@ public class MainMenuTests {
             Assert.Equal(0.12f, Game.Resolve("MainMenuTutorial(Clone)/Holder").GetComponent<UIAnchor>().relativeOffset.y);
 
             foreach (string size in new[] { "960 640", "800 480" }) {
-                s.Run("screen " + size, "load MainMenu", "send TutorialButton OnClick");
+                s.Run("screen " + size, "load MainMenu", "click TutorialButton");
                 Assert.Equal(1136, Game.Resolve("UIRoot").GetComponent<UIRoot>().maximumHeight);
                 Assert.Equal(1124, Game.Resolve("LoadingBackground").GetComponent<UITexture>().width);
                 Assert.Equal(2192, Game.Resolve("MainMenuTutorial(Clone)/Background").GetComponent<UISprite>().width);
                 Assert.Equal(0.09f, Game.Resolve("MainMenuTutorial(Clone)/Holder").GetComponent<UIAnchor>().relativeOffset.y);
             }
 
-            s.Run("screen 1280 720", "load MainMenu", "send TutorialButton OnClick");
+            s.Run("screen 1280 720", "load MainMenu", "click TutorialButton");
             Assert.Equal(320, Game.Resolve("UIRoot").GetComponent<UIRoot>().minimumHeight);
             Assert.Equal(0f, Game.Resolve("MainMenuTutorial(Clone)/Holder").GetComponent<UIAnchor>().relativeOffset.y);
         } finally {
@@ -245,15 +246,15 @@ public class MainMenuTests {
         output = s.Run("key Escape");                                                    // PlaySoundOnStart, TweenScaleReset
         Assert.Contains("NGUI Sound plays Popup", output);
         Assert.True(Game.Resolve("QuitScene").transform.localScale.x < 0.5f);
-        s.Run("send MainMenu DontQuitGame", "send SettingsButton DelayedShow", "wait 0.2");   // StartWithDelay
+        s.Run("click QuitScene/No", "click SettingsButton", "wait 0.2");                 // StartWithDelay
         Assert.False(Active("Settings"));
         s.Run("wait 0.2");
         Assert.True(Active("Settings"));
-        s.Run("send Settings Credits", "wait 0.6");                                      // TweenPositionReset
+        s.Run("click Settings/MainButtons/Buttons/Credits", "wait 0.6");                 // TweenPositionReset
         Assert.True(Game.Resolve("Settings/Credits").transform.localPosition.y < -1000f);
 
         Game.Resolve("Levels").transform.localPosition = new Vector3(-900f, 0f, 0f);      // ResetScroller: a dragged panel comes back
-        s.Run("send Worlds/World(Clone) LoadLevels", "wait 2");
+        s.Run("click Worlds/World(Clone)", "wait 2");
         Assert.Equal(0f, Game.Resolve("Levels").transform.localPosition.x, 1);
     }
 

@@ -39,6 +39,7 @@ namespace Host {
             transfer.transferMoney = Label("Money", transfer.transferGemsOK, "");
             transfer.transferGems = Label("Gems", transfer.transferGemsOK, "");
             transfer.Sound_Cash = Clip("Cash");
+            TransferButtons(buyCoins, transfer.transferOK, transfer.transferGemsOK, transfer.noTransfer);
 
             globals.messageUI = Popup("Message", armory);
             globals.messageText = Label("Text", globals.messageUI, "");
@@ -131,13 +132,16 @@ namespace Host {
             for (int i = 0; i < packs.Length; i++) {
                 GameObject pack = Obj((i + 1).ToString("00") + packs[i], shop.grid);
                 GameObject getIt = Sprite("GetIt Button", pack, "GetIt").gameObject;
+                getIt.AddComponent<BoxCollider>();
                 getIt.AddComponent<TweenScale>();
+                Message(getIt, Packs, "Buy" + packs[i]);
                 Label("Price", getIt, stars[i].ToString());
                 shop.packs.Add(pack);
             }
             shop.enabledPanel = Obj("AllOwned", Packs, false);
             shop.buyPackMessage = Obj("Message", Packs, false);
             shop.messageItem = Label("Item", shop.buyPackMessage, "");
+            Message(Button("OK", shop.buyPackMessage), Packs, "OK");
             shop.Sound_Cash = Clip("Cash");
             Switch(Button("Close", Packs), mainMenuUI, Packs);
             Switch(Button("PacksButton", mainMenuUI), Packs, null);
@@ -189,7 +193,7 @@ namespace Host {
             GameObject slot = Sprite(name, parent, sprite).gameObject;
             slot.AddComponent<BoxCollider>();
             Obj("WorldUnlock", slot, false);
-            Obj("Lock", slot);
+            Obj("Lock", slot, false);
             Sprite("Background", slot, "");
             Label("Label", slot, "");
             Label("Coins Label", Obj("Coins", slot), "");
@@ -200,16 +204,18 @@ namespace Host {
             return slot;
         }
 
-        // An item's upgrade panel beside its tab: the item names, the buttons wired to ArmoryGlobals,
-        // before/after rows and the price; Back returns to the tab.
+        // An item's upgrade panel beside its tab: the item names, the buttons calling ArmoryGlobals'
+        // upgrade and purchase of the panel's kind of item, before/after rows and the price; Back
+        // returns to the tab.
         static GameObject UpgradePanel(string name, GameObject tab, string namesName, List<string> items, params string[] rows) {
             GameObject panel = Obj(name, tab.transform.parent.gameObject, false);
             Switch(Button("Back", panel), tab, panel);
             GameObject names = Obj(namesName, panel);
             foreach (string item in items) Obj(item, names);
             GameObject buttons = Obj("Armory_Buttons", panel);
-            Obj("Upgrade_Button", buttons);
-            Obj("Purchase_Button", buttons);
+            string kind = name.Replace("Upgrade", "");
+            Message(Button("Upgrade_Button", buttons), panel.transform.parent.gameObject, "Upgrade" + kind);
+            Message(Button("Purchase_Button", buttons), panel.transform.parent.gameObject, "Purchase" + kind);
             foreach (string row in rows) {
                 GameObject go = Obj(row, panel);
                 Label("Before", go, "");
@@ -219,7 +225,5 @@ namespace Host {
             Label("Label", Obj("Gems", panel), "");
             return panel;
         }
-
-        // A button that turns one object on and another off, as NGUI's UIButtonActivate does.
     }
 }

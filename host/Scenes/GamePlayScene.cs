@@ -97,9 +97,9 @@ namespace Host {
             Loadout(selectRoot, inGame, packRoot, sizes);
             BirdsTutorialScreen(tutorialRoot, engine, cam, sizes);
             WinScreen(winRoot, buyRoot, engine, cam, sizes);
-            LoseScreen(loseRoot, buyRoot, sizes);
+            LoseScreen(loseRoot, buyRoot, engineObject, sizes);
             FrenzyScreen(frenzyRoot, sizes);
-            PauseScreen(pauseRoot, buyRoot, sizes);
+            PauseScreen(pauseRoot, buyRoot, hud.transform.Find("InGameArmory").gameObject, sizes);
             BuyCoinsScreen(buyRoot, loseRoot, pauseRoot, winRoot, sizes);
             PackScreen(packRoot, sizes);
             ButtonActivate pause = Button("Pause", inGame).AddComponent<ButtonActivate>();
@@ -221,7 +221,9 @@ namespace Host {
             engine.cinematicDown = Cinematic("CinematicDown", hud);
 
             // The in-game armory help (W1 L3): its OK leads to the armory tutorial in the menu.
-            Obj("InGameArmory", hud, false).AddComponent<InGameArmory>();
+            GameObject help = Obj("InGameArmory", hud, false);
+            help.AddComponent<InGameArmory>();
+            Message(Button("OK", help), help, "OkClicked");
 
             // The wave banner and the ammo panel, shown again at each wave.
             GameObject ammo = Obj("AmmoStatus", inGame);
@@ -258,7 +260,7 @@ namespace Host {
             PowerUp pu = powerUps.AddComponent<PowerUp>();
             GameObject[] pups = new GameObject[2];
             for (int i = 0; i < 2; i++) {
-                pups[i] = Button("PowerUp" + (i + 1), powerUps);
+                pups[i] = Message(Button("PowerUp" + (i + 1), powerUps), powerUps, "PowerUp" + (i + 1));
                 pups[i].AddComponent<UISprite>().spriteName = "PUP_Locked";
                 Sprite("Cooldown", pups[i], "PUP_1_Cooldown");
                 Pips("Upgrades_On_Selected", pups[i], true);
@@ -306,6 +308,7 @@ namespace Host {
             List<GameObject> weaponHolders = new List<GameObject>();
             for (int i = 1; i <= 4; i++) {
                 GameObject slot = Button("SWeapon" + i, holder);
+                Message(slot, slot, "DeselectWeapon");
                 slot.AddComponent<UISprite>().spriteName = "Holder_Weapon_Off";
                 WeaponHolderStatus status = slot.AddComponent<WeaponHolderStatus>();
                 status.weaponScroller = weaponScroller;
@@ -319,6 +322,7 @@ namespace Host {
             List<GameObject> powerUpItems = new List<GameObject>();
             for (int i = 1; i <= 2; i++) {
                 GameObject slot = Button("SPowerUp" + i, holder);
+                Message(slot, slot, "DeselectPowerUp");
                 slot.AddComponent<UISprite>().spriteName = "Holder_PowerUp_Off";
                 PowerUpHolderStatus status = slot.AddComponent<PowerUpHolderStatus>();
                 status.powerUpScroller = powerUpItems;
@@ -332,6 +336,7 @@ namespace Host {
             weaponScroller.transform.parent = holder.transform;
             foreach (string name in new string[] { "HandGun", "ShotGun", "Rifle", "Bazooka", "DualGun", "GrenadeLauncher", "ShotGunRifle", "MiniGun" }) {
                 GameObject item = LoadoutItem("W_" + name, weaponScroller);
+                Message(item, item, "SetWeaponAsSelected");
                 WeaponStatus status = item.AddComponent<WeaponStatus>();
                 status.weaponHolders = weaponHolders;
                 SetPips(item, out status.upgrade2, out status.upgrade3, out status.upgrade4);
@@ -340,6 +345,7 @@ namespace Host {
             powerUpScroller.transform.parent = holder.transform;
             foreach (string name in new string[] { "Freeze", "Homing", "Shield", "ABomb" }) {
                 GameObject item = LoadoutItem(name, powerUpScroller);
+                Message(item, item, "SetPowerUpAsSelected");
                 PowerUpStatus status = item.AddComponent<PowerUpStatus>();
                 status.powerUpHolders = powerUpHolders;
                 SetPips(item, out status.upgrade2, out status.upgrade3, out status.upgrade4);
@@ -354,7 +360,7 @@ namespace Host {
             WeaponSelectionTutorial tutorial = Obj("WeaponSelectionTutorial", holder).AddComponent<WeaponSelectionTutorial>();
             tutorial.tutorialPanel = Label("TutorialPanel", holder, "CHOOSE YOUR WEAPONS, THEN START").gameObject;
 
-            // Start: a tap saves the loadout (OnClick); its wiring then calls StartGame.
+            // Start: a tap saves the loadout (OnClick), then starts the level.
             GameObject start = Button("Start", holder);
             WeaponSelectionStart save = start.AddComponent<WeaponSelectionStart>();
             save.sWeapon1 = weaponHolders[0];
@@ -366,6 +372,7 @@ namespace Host {
             ActivateDeactivate go = start.AddComponent<ActivateDeactivate>();
             go.nextTutorial = root;
             go.inGameRootUI = inGame;
+            Message(start, start, "StartGame");
         }
 
         // A weapon or power-up of the loadout: its look, lock, equipped mark and upgrade pips.
@@ -407,7 +414,7 @@ namespace Host {
                 tutorial.theInfo.Add(Label(bird, sizes.tutorialHolder1, bird.Replace('_', ' ').ToUpperInvariant()).gameObject);
                 tutorial.theSounds.Add(Clip("Tutorial_" + bird));
             }
-            Button("Close", panel);
+            Message(Button("Close", panel), panel, "CloseTutorial");
             engine.birdsTutorial = panel;
         }
 
@@ -583,7 +590,7 @@ namespace Host {
         }
 
         // The lose screen: the revive offer with its countdown, then game over.
-        static void LoseScreen(GameObject root, GameObject buyRoot, ScreenSizeSupportGame sizes) {
+        static void LoseScreen(GameObject root, GameObject buyRoot, GameObject engine, ScreenSizeSupportGame sizes) {
             sizes.loseRoot = root.GetComponent<UIRoot>();
             GameObject p1w = Anchor("LoseP1W", root).gameObject;
             sizes.loseP1w = p1w;
@@ -594,8 +601,8 @@ namespace Host {
             status.reviveHolder = Obj("Revive", holder);
             status.counter = Label("Counter", status.reviveHolder, "5");
             P1W("P1W_Beg", status.reviveHolder, "Beg");
-            // The revive button is wired to GameEngine.Revive and ReviveStatus.StopRunningCoRoutine.
-            Button("ReviveButton", status.reviveHolder);
+            // The revive button calls GameEngine.Revive and ReviveStatus.StopRunningCoRoutine.
+            Message(Message(Button("ReviveButton", status.reviveHolder), engine, "Revive"), status.gameObject, "StopRunningCoRoutine");
             Button("BuyCoins", status.reviveHolder).AddComponent<ButtonActivate>().target = buyRoot;
             status.loseHolder = Obj("GameOver", holder, false);
             P1W("P1W_Lose", status.loseHolder, "Lose");
@@ -631,7 +638,7 @@ namespace Host {
         }
 
         // The pause screen; on W1 L3 before the armory tutorial its menu buttons give way to Armory.
-        static void PauseScreen(GameObject root, GameObject buyRoot, ScreenSizeSupportGame sizes) {
+        static void PauseScreen(GameObject root, GameObject buyRoot, GameObject armoryHelp, ScreenSizeSupportGame sizes) {
             sizes.pauseRoot = root.GetComponent<UIRoot>();
             GameObject holder = Anchor("PauseHolder", root).gameObject;
             sizes.pauseHolder = holder;
@@ -644,8 +651,7 @@ namespace Host {
             GameObject replay = Button("Replay", holder);
             replay.AddComponent<GoToScene>().sceneName = "GamePlay";
             replay.AddComponent<ShotgunTutorialButtons>();
-            // The armory button is wired to InGameArmory.RedirectToArmoty.
-            Button("Armory", holder);
+            Message(Button("Armory", holder), armoryHelp, "RedirectToArmoty");
             Button("BuyCoins", holder).AddComponent<ButtonActivate>().target = buyRoot;
         }
 
@@ -674,6 +680,13 @@ namespace Host {
             transfer.transferMoney = Label("Money", transfer.transferGemsOK, "");
             transfer.transferGems = Label("Gems", transfer.transferGemsOK, "");
             transfer.Sound_Cash = Clip("Cash");
+            // The balances filled as the menu's panel fills them.
+            CoinsGemsRank balances = holder.AddComponent<CoinsGemsRank>();
+            balances.coins = transfer.rankCoins;
+            balances.gems = transfer.rankGems;
+            balances.rank = Label("Rank", holder, "");
+            TransferButtons(holder, transfer.transferOK, transfer.transferGemsOK, transfer.noTransfer);
+            Message(Button("Close", holder), root, "Hide");
         }
 
         // The worlds pack offer that a locked slot opens.

@@ -38,9 +38,7 @@ namespace Host {
             BodyPart(p1w, "P1W_Cotrollers20", -0.3f, 0.1f);  // right foot
             BodyPart(p1w, "P1W_Cotrollers19", 0.3f, 0.1f);   // left foot
 
-            // The UI, behind the cameras so that no ray from them meets its colliders.
             GameObject uiRoot = Obj("UIRoot", null);
-            uiRoot.transform.position = new Vector3(0f, 0f, -1000f);
             UIRoot root = uiRoot.AddComponent<UIRoot>();
             uiRoot.AddComponent<ScreenSize>();
             GameObject mainMenuUI = Obj("MainMenuUI", uiRoot);
@@ -71,6 +69,7 @@ namespace Host {
             menu.levelButtons = Obj("LevelButtons", menu.levelScrollController, false);
             GameObject back = ClickButton("Back", menu.levelButtons);
             Switch(back, menu.worldButtons, menu.levelButtons);
+            Message(back, menu.gameObject, "Activate");
 
             menu.level_prefab = LevelPrefab("Level", "Level", true);
             menu.level_prefab_locked = LevelPrefab("LevelLocked", "LevelLocked", false);
@@ -79,8 +78,8 @@ namespace Host {
             // The quit dialog that Escape opens; its buttons call QuitGame and DontQuitGame.
             menu.quitSceneRoot = Popup("QuitScene", uiRoot);
             menu.quitSceneRoot.AddComponent<PlaySoundOnStart>().sound = Clip("Popup");
-            ClickButton("Yes", menu.quitSceneRoot);
-            ClickButton("No", menu.quitSceneRoot);
+            Message(ClickButton("Yes", menu.quitSceneRoot), menu.gameObject, "QuitGame");
+            Message(ClickButton("No", menu.quitSceneRoot), menu.gameObject, "DontQuitGame");
 
             GameObject settings = Settings(uiRoot, menu.worldButtons);
             Story(uiRoot, settings);
@@ -108,6 +107,9 @@ namespace Host {
             support.buyHolder = buyCoins;
             buyCoins.AddComponent<UIAnchor>();
             support.buyBackground = Add<UITexture>("Background", buyCoins).gameObject;
+
+            // The UI, once built, behind the cameras so that no ray from them meets its colliders.
+            uiRoot.transform.position = new Vector3(0f, 0f, -1000f);
         }
 
         // CopyDB and GameInfomration live across scene loads; made on the first load only.
@@ -150,6 +152,7 @@ namespace Host {
             GameObject world = Sprite("World", null, "world1").gameObject;
             world.AddComponent<BoxCollider>();
             world.AddComponent<ClickSoundPlay>().Sound_Click = Clip("Click");
+            Message(world, world, "LoadLevels");
             WorldScript script = world.AddComponent<WorldScript>();
             script.levelPrefab = level;
             script.levelPrefabLocked = levelLocked;
@@ -183,6 +186,7 @@ namespace Host {
                 level.AddComponent<BoxCollider>();
                 level.AddComponent<ClickSoundPlay>().Sound_Click = Clip("Click");
                 level.AddComponent<LevelScript>();
+                Message(level, level, "goToLevel");
             }
             Label("LevelN", level, "");
             Label("Number", level, "").gameObject.SetActive(false);
@@ -204,7 +208,9 @@ namespace Host {
         static GameObject Settings(GameObject uiRoot, GameObject worldButtons) {
             GameObject panel = Obj("Settings", uiRoot, false);
             SettingsMainMenu settings = panel.AddComponent<SettingsMainMenu>();
-            StartWithDelay open = ClickButton("SettingsButton", worldButtons).AddComponent<StartWithDelay>();
+            GameObject settingsButton = ClickButton("SettingsButton", worldButtons);
+            StartWithDelay open = settingsButton.AddComponent<StartWithDelay>();
+            Message(settingsButton, settingsButton, "DelayedShow");
             open.target = panel;
             open.timeDelay = 0.3f;
             settings.mainButtons = Obj("MainButtons", panel);
@@ -215,11 +221,15 @@ namespace Host {
             slide.eventReceiver = panel;
             slide.callWhenFinished = "CreditsTweenFinished";
             slide.enabled = false;
-            settings.soundIcon = Sprite("Icon", ClickButton("Sound", settings.buttons), "SoundOn").gameObject;
-            settings.vibrationIcon = Sprite("Icon", ClickButton("Vibration", settings.buttons), "VibrationOn").gameObject;
-            ClickButton("Credits", settings.buttons);
-            ClickButton("OtherGames", settings.buttons);
-            ClickButton("Reset", settings.buttons).AddComponent<ResetGame>();
+            settings.soundIcon = Sprite("Icon", Message(ClickButton("Sound", settings.buttons), panel, "ToggleSound"), "SoundOn").gameObject;
+            settings.vibrationIcon = Sprite("Icon", Message(ClickButton("Vibration", settings.buttons), panel, "ToggleVibration"), "VibrationOn").gameObject;
+            Message(ClickButton("Credits", settings.buttons), panel, "Credits");
+            Message(ClickButton("OtherGames", settings.buttons), panel, "OtherGames");
+            // Reset, then the menu loaded again to show the new game.
+            GameObject reset = ClickButton("Reset", settings.buttons);
+            reset.AddComponent<ResetGame>();
+            Message(reset, reset, "ResetTheGame");
+            reset.AddComponent<GoToScene>().sceneName = "MainMenu";
             Switch(ClickButton("Close", settings.mainButtons), null, panel);
 
             settings.creditsScene = Obj("Credits", panel, false);
@@ -246,15 +256,16 @@ namespace Host {
             story.sound_Story1 = Clip("Story1");
             story.sound_Story2 = Clip("Story2");
             story.sound_Story3 = Clip("Story3");
-            GameObject back = ClickButton("Back", panel);
-            GoToScene goBack = back.AddComponent<GoToScene>();
+            // Back, as the fade's end, closes the story back to the settings.
+            GoToScene goBack = panel.AddComponent<GoToScene>();
             goBack.storyScene = panel;
             goBack.settingsScene = settings;
+            Message(ClickButton("Back", panel), panel, "ReturntoSetting");
             story.fadeOut = Sprite("FadeOut", panel, "Black").gameObject;
             story.fadeOut.SetActive(false);
             TweenAlpha fade = story.fadeOut.AddComponent<TweenAlpha>();
             fade.from = 0f;
-            fade.eventReceiver = back;
+            fade.eventReceiver = panel;
             fade.callWhenFinished = "ReturntoSetting";
             story.fadeOut.AddComponent<TweenAlphaReset>();
             Switch(ClickButton("Story", settings.transform.Find("MainButtons/Buttons").gameObject), panel, settings);
@@ -275,11 +286,17 @@ namespace Host {
                 TweenScale scale = pages[i].AddComponent<TweenScale>();
                 scale.from = Vector3.zero;
                 scale.duration = 0.3f;
-                ClickButton("Next", pages[i]);
             }
-            for (int i = 0; i < 3; i++) pages[i].AddComponent<ActivateDeactivate>().nextTutorial = i < 2 ? pages[i + 1] : tutorial;
+            // Next shows the next page with its scale tween replayed; the last one, as Skip, ends it.
+            for (int i = 0; i < 3; i++) {
+                pages[i].AddComponent<ActivateDeactivate>().nextTutorial = i < 2 ? pages[i + 1] : tutorial;
+                GameObject next = ClickButton("Next", pages[i]);
+                if (i < 2) Message(Message(next, pages[i], "SetNextTutorial"), pages[i + 1], "ResetScaleTween");
+                else Message(next, pages[i], "DestroyTutorial");
+            }
             GameObject skip = ClickButton("Skip", adjust.tutorialHolder1);
             skip.AddComponent<ActivateDeactivate>().nextTutorial = tutorial;
+            Message(skip, skip, "DestroyTutorial");
             return Prefab(tutorial);
         }
     }

@@ -48,9 +48,11 @@ namespace UnityEngine {
             return go;
         }
 
-        // Builds a scene the way Unity loads one: the objects are all wired before any Awake.
+        // Builds a scene the way Unity loads one: the objects are all wired before any Awake. The
+        // old scene goes newest first, so that what an OnDisable or OnDestroy reaches still stands.
         public static void LoadScene(string name) {
-            foreach (GameObject go in objects.ToArray()) if (!go.transform.root.gameObject.keep) Destroy(go);
+            GameObject[] old = objects.ToArray();
+            for (int i = old.Length - 1; i >= 0; i--) if (!old[i].transform.root.gameObject.keep) Destroy(old[i]);
             Application.loadedLevelName = name;
             List<GameObject> kept = new List<GameObject>(objects);
             building = true;
@@ -201,7 +203,9 @@ namespace UnityEngine {
                 c.gameObject.components.Remove(c);
                 return;
             }
+            // Deactivate reaches the children already: off, they are not deactivated again.
             if (go.activeInHierarchy) Deactivate(go);
+            go.active = false;
             foreach (Transform child in go.transform) Destroy(child.gameObject);
             foreach (Component c in go.components.ToArray()) {
                 if (c.awoken) Call(c, "OnDestroy", null);
