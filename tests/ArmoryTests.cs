@@ -29,6 +29,9 @@ public class ArmoryTests {
         Assert.Equal(handGun.upgrades[1].Coins.ToString(), Text("Armory/Weapons/01HandGun/Coins/Coins Label"));
         Assert.Equal("LOCKED", Text("Armory/Weapons/04Bazooka/Label"));
         Assert.True(Active("Armory/Weapons/04Bazooka/WorldUnlock"));
+        Assert.True(Active("Armory/Weapons/04Bazooka/Lock"));
+        Assert.False(Active("Armory/Weapons/01HandGun/Lock"));
+        Assert.False(Game.Resolve("Armory/Equipments/Mask/Lock").activeSelf);
 
         s.Run("click Armory/Weapons/01HandGun");
         Assert.False(Active("Armory/Weapons"));
@@ -153,7 +156,7 @@ public class ArmoryTests {
         s.Run("click PacksButton");
         Assert.Equal("15", Text("Packs/Stars"));
         Assert.Equal(1f, Game.Resolve("Packs/Shop/Grid/01Bazooka/GetIt Button").GetComponent<UISprite>().alpha);
-        Assert.True(Game.Resolve("Packs/Shop/Grid/02DualGun/GetIt Button").GetComponent<UISprite>().alpha < 0.5f);
+        Assert.Contains("GetIt Button [GetIt] alpha 0.2", s.Run("show Packs/Shop/Grid/02DualGun"));
 
         s.Run("click Packs/Shop/Grid/02DualGun/GetIt Button");
         Assert.False(Active("Packs/Message"));

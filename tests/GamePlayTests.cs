@@ -120,6 +120,10 @@ public class GamePlayTests {
         play += s.Run("wait 3");
         Assert.Equal("WAVE\n1", Text("AmmoStatus/WaveNumber"));
         Assert.Equal("Weapon_HandGun_On", SpriteName("Weapon1/Icon"));
+        // Off a frenzy level the birds turn back at the view's edges and stay until shot.
+        play += s.Run("wait 30");
+        Assert.Equal(1, GameEngine.gameEngineInst.wave_index);
+        Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Birds"));
 
         play += Shoot(s, Won);
         PlayerInfomration player = PlayerInfomration.playerInformationInst;
@@ -267,17 +271,52 @@ public class GamePlayTests {
         Assert.True(Game.Resolve("Recharge").collider.enabled);
     }
 
-    // J31: the frenzy level (W1 L17): every bird of its waves shot, the count shown against the
-    // world's most and saved as the world's best.
+    static int BirdsNear(GameObject explosive) {
+        int n = 0;
+        foreach (Collider c in Physics.OverlapSphere(explosive.transform.position, 6)) if (c.gameObject.tag == "Birds") n++;
+        return n;
+    }
+
+    // J24: with the first weapon slot left empty, the weapon that fires shows as selected.
+    [Fact]
+    public void TheFiringWeaponShowsSelectedWhenTheFirstSlotIsEmpty() {
+        Session s = new Session();
+        DatabaseGetter.UnlockWeapon("ShotGun");
+        DatabaseGetter.UnlockWeaponSlot(2);
+        Load(s, 1, 1);
+        s.Run("click W_HandGun", "click W_ShotGun", "click SWeapon1", start, "wait 0.1", "tap 640 700");
+        Assert.False(Active("Weapon1"));
+        Assert.True(Active("Weapon2/Upgrades_On_Selected"));
+        Assert.Equal("Weapon_Slot_On", SpriteName("Weapon2"));
+        Assert.Equal("Weapon_ShotGun_On", SpriteName("Weapon2/Icon"));
+        DatabaseInformation.Weapons shot = DatabaseGetter.GetWeaponsInformation().Find(w => w.name == "ShotGun");
+        Assert.Equal((shot.ammo - 1) + "/" + shot.clip, Text("Weapon2/Ammo"));
+    }
+
+    // J31, J25: the frenzy level (W1 L17). In wave 1 only the explosive is shot, once birds fly
+    // near it: its blast kills them as one multi-kill; the other birds cross the view and leave
+    // uncounted. The later waves shot, the count is shown against the world's most and saved.
     [Fact]
     public void FrenzyLevelCountSaved() {
         Session s = new Session();
         string play = Load(s, 1, 17) + s.Run("click W_HandGun") + s.Run(start);
+        GameObject explosive = GameObject.FindGameObjectWithTag("Explosive");
+        for (float t = 0; t < 30 && BirdsNear(explosive) < 2; t += 0.1f) play += s.Run("wait 0.1");
+        int near = BirdsNear(explosive);
+        Assert.True(near >= 2);
+        play += s.Run(Tap(Camera.main.WorldToScreenPoint(explosive.transform.position)));
+        Assert.Equal(near, GameEngine.gameEngineInst.multiKill);
+        Assert.Equal(near, GameEngine.gameEngineInst.frenzyBirds);
+        Assert.Matches("NGUI Sound plays (DoubleKill|TripleKill|SpicyWings|BBQFiesta|OpenBuffet)", play);
+        for (float t = 0; t < 60 && GameEngine.gameEngineInst.wave_index < 2; t += 0.5f) play += s.Run("wait 0.5");
+        Assert.Equal(2, GameEngine.gameEngineInst.wave_index);
+        Assert.Equal(near, GameEngine.gameEngineInst.frenzyBirds);
+
         play += Shoot(s, () => Active("FrenzyRoot"), 400f, "Birds");
         int birds = GameEngine.gameEngineInst.frenzyBirds;
         Assert.Contains("NGUI Sound plays Combo_X4_X5", play);
         DatabaseInformation.FrenzyBirds saved = DatabaseGetter.GetFrenzyBirds(1);
-        Assert.True(birds > 0);
+        Assert.InRange(birds, near + 1, saved.frenzyMaxBirds - 1);
         Assert.Equal("0/" + saved.frenzyMaxBirds, Text("FrenzyHolder/Best"));
         play += s.Run("wait 1");
         Assert.Equal(birds + "/" + saved.frenzyMaxBirds, Text("FrenzyHolder/Number"));
@@ -504,6 +543,8 @@ public class GamePlayTests {
         play += s.Run("click W_HandGun") + s.Run(start) + s.Run("click Pause", "click PauseHolder/BuyCoins");
         Assert.True(Active("BuyCoinsRoot"));
         Assert.False(Active("PauseRoot"));
+        Assert.Equal("125000", Text("BuyHolder/Coins"));
+        Assert.Equal("20", Text("BuyHolder/Gems"));
         string refused = s.Run("click BuyHolder/Transfer300");
         Assert.True(Active("BuyHolder/NoTransfer"));
         Assert.False(Active("BuyHolder/TransferOK"));

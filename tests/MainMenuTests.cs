@@ -19,6 +19,7 @@ public class MainMenuTests {
         Assert.Contains("Label \"0/48\"", shown);
         Assert.Contains("Number \"0/60\"", shown);
         Assert.Contains("Unknown \"Unknown\"", shown);
+        Assert.Contains("World(Clone) [world2] colour 0.5 0.5 0.5", shown);
         GameObject world2 = Game.Resolve("Worlds/World(Clone)#2");
         Assert.Equal(Color.gray, world2.GetComponent<UISprite>().color);
         Assert.True(world2.transform.Find("Locked").gameObject.activeSelf);
@@ -102,6 +103,7 @@ public class MainMenuTests {
     [Fact]
     public void SettingsToggleSoundVibrationAndShowCredits() {
         Session s = new Session();
+        Assert.Equal("", s.Run("show Settings/MainButtons"));   // nothing listed under a hidden parent
         s.Run("click SettingsButton", "wait 0.5");
         string output = s.Run("click Settings/MainButtons/Buttons/Sound", "click Settings/MainButtons/Buttons/Vibration", "show Settings");
         Assert.Contains("AudioListener.volume = 0", output);
@@ -141,6 +143,10 @@ public class MainMenuTests {
         Assert.True(Active("StoryPanel/FadeOut"));
         s.Run("wait 1.1");
         Assert.False(Active("StoryPanel"));
+        // Leaving the menu with the story open: its OnDisable runs once, while the camera stands.
+        output = s.Run("click Settings/MainButtons/Buttons/Story", "load Ending");
+        Assert.Single(Regex.Matches(output, "plays MenuMusic"));
+        Assert.DoesNotContain("Exception", output);
 
         output = s.Run("load Story", "wait 25.1");
         Assert.Matches("Story1(.|\n)*Story2(.|\n)*Story3", output);
@@ -178,6 +184,18 @@ public class MainMenuTests {
         Assert.Contains("P1W Animator trigger Head", output);
         Assert.Contains("P1W Animator trigger LHand", s.Run("tap " + hand.Groups[1] + " " + hand.Groups[2]));
         Assert.DoesNotContain("Animator", s.Run("tap 5 5"));
+        Match foot = Regex.Match(shown, "P1W_Cotrollers19 @ (\\d+) (\\d+)");
+        Assert.Contains("P1W Animator trigger LFoot", s.Run("tap " + foot.Groups[1] + " " + foot.Groups[2]));
+
+        // On 4:3 the character is moved for the screen; its parts are placed through its own camera.
+        try {
+            shown = s.Run("screen 1024 768", "load MainMenu", "wait 0.1", "show P1W");
+            head = Regex.Match(shown, "P1W_Bones19 @ (\\d+) (\\d+)");
+            Assert.Contains("P1W Animator trigger Head", s.Run("tap " + head.Groups[1] + " " + head.Groups[2]));
+        } finally {
+            Screen.width = 1280;
+            Screen.height = 720;
+        }
     }
 
     [Fact]

@@ -49,10 +49,10 @@ namespace UnityEngine {
         }
 
         // Builds a scene the way Unity loads one: the objects are all wired before any Awake. The
-        // old scene goes newest first, so that what an OnDisable or OnDestroy reaches still stands.
+        // old scene goes newest root first, so that what an OnDisable or OnDestroy reaches still stands.
         public static void LoadScene(string name) {
             GameObject[] old = objects.ToArray();
-            for (int i = old.Length - 1; i >= 0; i--) if (!old[i].transform.root.gameObject.keep) Destroy(old[i]);
+            for (int i = old.Length - 1; i >= 0; i--) if (old[i].transform.parent == null && !old[i].keep) Destroy(old[i]);
             Application.loadedLevelName = name;
             List<GameObject> kept = new List<GameObject>(objects);
             building = true;
