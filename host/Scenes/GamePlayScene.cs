@@ -231,7 +231,7 @@ namespace Host {
             ammoStatus.ammoHolder = Obj("AmmoHolder", ammo);
             ammoStatus.purchasedHolder = Obj("PurchasedHolder", ammo, false);
             ammoStatus.WaveNumber = Label("WaveNumber", ammo, "");
-            GameObject recharge = Button("Recharge", ammoStatus.ammoHolder);
+            GameObject recharge = Message(Button("Recharge", ammoStatus.ammoHolder), ammo, "Recharge");
             recharge.AddComponent<UISprite>().spriteName = "Recharge";
             recharge.AddComponent<RechargeAmmoFaded>();
             engine.ammoStatus = ammo;
