@@ -48,8 +48,8 @@ namespace UnityEngine {
             return go;
         }
 
-        // Builds a scene the way Unity loads one: the objects are all wired before any Awake. The
-        // old scene goes newest root first, so that what an OnDisable or OnDestroy reaches still stands.
+        // Builds a scene the way Unity loads one: the objects are all wired before any Awake. The old
+        // scene goes newest root first, so that what an OnDisable or OnDestroy reaches still stands.
         public static void LoadScene(string name) {
             GameObject[] old = objects.ToArray();
             for (int i = old.Length - 1; i >= 0; i--) if (old[i].transform.parent == null && !old[i].keep) Destroy(old[i]);
