@@ -588,12 +588,17 @@ public class GamePlayTests {
         Assert.Equal("Shield", SpriteName("NewItem/Item/Icon"));
         Assert.Equal(shield.coins.ToString(), Text("NewItem/Item/Coins"));
         Assert.Equal(shield.time + "SEC", Text("NewItem/Damage/Label"));
-        int coins = DatabaseGetter.GetPlayerInformation().coins;
+        DatabaseInformation.PlayerInfo before = DatabaseGetter.GetPlayerInformation();
         string buy = s.Run("click NewItem");
         Assert.False(Active("NewItem"));
         Assert.Contains("YOU GOT A NEW POWER-UP", Text("WinHolder/Done"));
         Assert.True(DatabaseGetter.GetPowerupsInformation().Find(p => p.name == "Shield").purchased);
-        Assert.Equal(coins - shield.coins, DatabaseGetter.GetPlayerInformation().coins);
+        DatabaseInformation.PlayerInfo saved = DatabaseGetter.GetPlayerInformation();
+        Assert.Equal(before.coins - shield.coins, saved.coins);
+        Assert.Equal(before.gems - shield.gems, saved.gems);
+        Assert.Equal(saved.coins.ToString(), Text("WinHolder/TotalCoins"));
+        Assert.Equal(saved.gems.ToString(), Text("WinHolder/TotalGems"));
+        Assert.True(Active("WinHolder/TotalCoins"));
     }
 
     // J18 in GamePlay: ScreenSizeSupportGame fits the roots to a 4:3 and a 16:10 screen.

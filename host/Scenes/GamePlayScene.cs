@@ -572,8 +572,9 @@ namespace Host {
             }
             items.doneHolder = done;
             items.buyCoinsRoot = buyRoot;
-            items.coins = Label("TotalCoins", card, "");
-            items.gems = Label("TotalGems", card, "");
+            // On the win screen, so the new balance stays shown once the card hides itself.
+            items.coins = Label("TotalCoins", parent, "");
+            items.gems = Label("TotalGems", parent, "");
             return card;
         }
 
