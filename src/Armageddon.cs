@@ -34,8 +34,8 @@ public class Armageddon : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter(Collision col){
-		// hitGround blocks a second trigger while the bolts run; only the end of CoBolts clears
-		// it, so after StopEffects the bomb no longer reacts to the ground.
+		// hitGround blocks a second trigger while the bolts run; the end of CoBolts or
+		// StopEffects clears it.
 		if(col.gameObject.tag == "Ground" && !hitGround){
 			NGUITools.PlaySound(Sound_Activate);
 			// The impact point is saved before the transform is reset below, since CoBolts centres
@@ -137,8 +137,9 @@ public class Armageddon : MonoBehaviour {
 	}
 	
 	public void StopEffects(){
-		// This also ends CoBolts before it can reset hitGround.
+		// This also ends CoBolts before it can reset hitGround, so it is reset here.
 		StopAllCoroutines();		
+		hitGround = false;
 		particleCloud.particleSystem.Stop();
 		particleBolts.particleSystem.Stop();
 		particleRain.particleSystem.Stop();

@@ -317,8 +317,9 @@ public class ArmoryGlobals : MonoBehaviour
         {
             messageText.text = "YOU HAVE SUCCESSFULLY PURCHASED THE " + Name.ToUpper();
         }
-        // A second purchase within 3 seconds schedules another call, so the popup can close
-        // earlier than 3 seconds after the latest message.
+        // A second purchase within 3 seconds replaces the earlier close, so the popup stays 3
+        // seconds after the latest message.
+        CancelInvoke("DeactivateMessage");
         Invoke("DeactivateMessage", 3f);
     }
 

@@ -237,6 +237,7 @@ public class Boss : MonoBehaviour {
 				// Ends this loop. Without it, the intro sequence would repeat every frame.
 				yield break;
 			}
+			yield return null;
 		}
 	}
 	

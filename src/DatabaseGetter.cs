@@ -65,6 +65,7 @@ public class DatabaseGetter
         {
             message += "\nTest Fail with Exception " + excep.ToString();
             message += "\n\n Did you copy db into StreamingAssets ?\n";
+            Debug.Log(message);
             return null;
         }
     }
@@ -143,6 +144,7 @@ public class DatabaseGetter
             {
                 Current_Gems = query.GetInteger("GEMS");
             }
+            query.Release();
             // This is a read-modify-write done as two statements. The new total is computed in C#
             // and written back, for example 20 stored plus 5 gives 25. If T_PLAYER has no row, the
             // sum starts from 0 and the UPDATE changes nothing.
@@ -183,6 +185,7 @@ public class DatabaseGetter
                 Current_Gems = query.GetInteger("GEMS");
 
             }
+            query.Release();
             // Both amounts are added to the values just read, and a negative argument lowers them.
             // For example, 1000 coins plus -200 gives 800.
             Current_Coins += Coins;
@@ -215,12 +218,15 @@ public class DatabaseGetter
             // then grants currency.
             SQLiteQuery query = new SQLiteQuery(sqlDB, "UPDATE T_WORLDS SET IS_ACTIVE = 1 WHERE ID = 2 OR ID = 3");
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_WEAPON_SLOTS SET UNLOCKED = 1 WHERE ID = 4");
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_POWERUPS_SLOTS SET UNLOCKED = 1 WHERE ID = 2");
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "SELECT COINS, GEMS FROM T_PLAYER");
             int Current_Coins = 0;
@@ -231,6 +237,7 @@ public class DatabaseGetter
                 Current_Gems = query.GetInteger("GEMS");
 
             }
+            query.Release();
             // The pack adds a fixed 50000 coins and 50 gems on top of the current balance.
             Current_Coins += 50000;
             Current_Gems += 50;
@@ -262,65 +269,78 @@ public class DatabaseGetter
             SQLiteQuery query = new SQLiteQuery(sqlDB, "UPDATE T_EQUIPMENTS SET LEVEL = 1 , PURCHASED = 0");
             
             query.Step();
+            query.Release();
 
             // These are the starting values of a new game: 25000 coins, 20 gems, 10 health, rank
             // 0, 5000 XP to the next rank, and all three percentages at 100.
             query = new SQLiteQuery(sqlDB, "UPDATE T_PLAYER SET XP = 0 , NEXT_XP = 5000 ,RANK =0 ,HEALTH = 10, COINS = 25000, GEMS =20, COINS_PERC = 100 , RELOAD_PERC = 100, COOLDOWN_PERC = 100");
             
             query.Step();
+            query.Release();
 
             // Level 1 is matched by its NAME, not its ID, so this pair of statements depends on
             // that exact text in T_LEVELS. Every other level is locked and loses its stars.
             query = new SQLiteQuery(sqlDB, "UPDATE T_LEVELS SET IS_ACTIVE = 0 ,  STARS = 0 WHERE NAME != 'Level 1' ");
             
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_LEVELS SET IS_ACTIVE = 1, STARS = 0 WHERE NAME = 'Level 1' ");
            
             query.Step();
+            query.Release();
 
             // A blanket reset comes first and the per-ID exceptions after it. Swapping any pair
             // here would let the blanket update wipe out the exception.
             query = new SQLiteQuery(sqlDB, "UPDATE T_POWERUPS SET UNLOCKED = 0 , PURCHASED = 0 , LEVEL =1  ");
             
             query.Step();
+            query.Release();
 
             // Power-ups 1 and 2 start out purchased but still locked.
             query = new SQLiteQuery(sqlDB, "UPDATE T_POWERUPS SET PURCHASED = 1 WHERE ID =2 OR ID =1");
             
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_POWERUPS_SLOTS SET UNLOCKED = 0 , PUP_ID = 0 ");
             
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_WEAPONS SET UNLOCKED = 0 ,PURCHASED = 0, LEVEL = 1");
             
             query.Step();
+            query.Release();
             
             // Weapon 1 starts unlocked and purchased, and weapons 2 and 3 purchased only. Both
             // must follow the blanket weapon reset above.
             query = new SQLiteQuery(sqlDB, "UPDATE T_WEAPONS SET UNLOCKED = 1 ,PURCHASED = 1 WHERE ID = 1");
             
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_WEAPONS SET PURCHASED = 1 WHERE ID = 2 OR ID =3");
             
             query.Step();
+            query.Release();
             
             // Slot 1 keeps whatever UNLOCKED value it already had. Every slot is emptied below,
             // slot 1 included.
             query = new SQLiteQuery(sqlDB, "UPDATE T_WEAPON_SLOTS SET UNLOCKED = 0 WHERE ID != 1");
            
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_WEAPON_SLOTS SET WEAPON_ID = 0");
 
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_WORLDS SET FIRST_MONUMENT = 0, SECOND_MONUMENT = 0, STARS = 0, FRENZY_BIRDS = 0");
 
             query.Step();
+            query.Release();
 
             // Only world 1 stays active after a reset. Any world unlocked by the worlds pack is
             // locked again.
@@ -386,12 +406,15 @@ public class DatabaseGetter
             // false.
             SQLiteQuery query = new SQLiteQuery(sqlDB, "UPDATE T_WEAPON_SLOTS SET WEAPON_ID = " + WeaponsID[0] + " WHERE ID = 1");
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_WEAPON_SLOTS SET WEAPON_ID = " + WeaponsID[1] + " WHERE ID = 2");
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_WEAPON_SLOTS SET WEAPON_ID = " + WeaponsID[2] + " WHERE ID = 3");
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_WEAPON_SLOTS SET WEAPON_ID = " + WeaponsID[3] + " WHERE ID = 4");
             query.Step();
@@ -421,6 +444,7 @@ public class DatabaseGetter
             // slot 2. Extra entries are ignored.
             SQLiteQuery query = new SQLiteQuery(sqlDB, "UPDATE T_POWERUPS_SLOTS SET PUP_ID = " + PowerUpsID[0] + " WHERE ID = 1");
             query.Step();
+            query.Release();
 
             query = new SQLiteQuery(sqlDB, "UPDATE T_POWERUPS_SLOTS SET PUP_ID = " + PowerUpsID[1] + " WHERE ID = 2");
             query.Step();
@@ -559,6 +583,7 @@ public class DatabaseGetter
                     lli.is_frenzy = Convert.ToBoolean(queryLevelLock.GetInteger("FRENZY"));
                     wli.levels_lock.Add(lli);
                 }
+                queryLevelLock.Release();
 
                 lst_inf.Add(wli);
             }

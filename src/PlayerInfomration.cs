@@ -152,7 +152,7 @@ public class PlayerInfomration : MonoBehaviour
     public void IncreaseMaxHealth(int Amount)
     {
         // A player who is at full health stays at full health when the maximum grows; otherwise
-        // only the maximum rises.
+        // only the maximum rises, and the bar shows health against it.
         if (health == maxHealth)
         {
             maxHealth += Amount;
@@ -161,6 +161,8 @@ public class PlayerInfomration : MonoBehaviour
         else
         {
             maxHealth += Amount;
+            healthBar.GetComponent<UISprite>().fillAmount = (float)health / maxHealth;
+            SetHealthBarColor();
         }
     }
 
@@ -359,8 +361,9 @@ public class PlayerInfomration : MonoBehaviour
 
     public int CoinsWithPerc()
     {
-        // Adds the run coins plus a bonus rounded up to the next whole coin, and stores the
-        // result. Example: 100 run coins at 0.25 add 125. Every call adds again.
+        // Adds the run coins scaled by coins_perc (1 at the stored 100, more with the Mask),
+        // rounded up to the next whole coin, and stores the result. Example: 100 run coins at 1.25
+        // add 125. Every call adds again.
         return coins += Mathf.CeilToInt(coinsLevel * coins_perc);
     }
 

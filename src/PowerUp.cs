@@ -215,8 +215,10 @@ public class PowerUp : MonoBehaviour
                 break;
         }
 
-        // The cooldown animation starts even when the cast was skipped or the id was unknown. In
-        // that case cd is 0, and the rate then divides by zero.
+        // Nothing was cast when the slot was not ready or the id was unknown: no cooldown.
+        if (cd == 0)
+            return;
+
         if (FirstPowerUp)
             StartCoroutine("AnimateFreezeCooldown", cd);
         else
@@ -594,6 +596,12 @@ public class PowerUp : MonoBehaviour
         freezeUI.transform.FindChild("Cooldown").gameObject.GetComponent<UISprite>().fillAmount = 1;
         freeze_ready = true;
         homingMissile_ready = true;
+        freezeUI.GetComponent<UISprite>().spriteName = freezeUI.GetComponent<UISprite>().spriteName.Replace("Off", "On");
+        freezeUI.transform.FindChild("Upgrades_On_Selected").gameObject.SetActive(true);
+        freezeUI.transform.FindChild("Upgrades_Off_Selected").gameObject.SetActive(false);
+        homingMissileUI.GetComponent<UISprite>().spriteName = homingMissileUI.GetComponent<UISprite>().spriteName.Replace("Off", "On");
+        homingMissileUI.transform.FindChild("Upgrades_On_Selected").gameObject.SetActive(true);
+        homingMissileUI.transform.FindChild("Upgrades_Off_Selected").gameObject.SetActive(false);
     }
 
     #endregion

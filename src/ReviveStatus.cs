@@ -23,8 +23,8 @@ public class ReviveStatus : MonoBehaviour {
 			NGUITools.PlaySound (loseSounds[UnityEngine.Random.Range(0, 7)]);
 			reviveHolder.SetActive(true);
 			loseHolder.SetActive(false);
-			// The label starts at "5", but the count below begins at 7, so the next tick shows 6.
-			counter.text = "5";
+			// The label starts at the count below, 7.
+			counter.text = "7";
 			StartCoroutine("CoCountDown");
 		}
 	}

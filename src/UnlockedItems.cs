@@ -31,14 +31,10 @@ public class UnlockedItems : MonoBehaviour {
 	
 	private bool isItemUnlocked;
 	private string itemName;
-	/// <summary>
-	/// Static, so every UnlockedItems instance shares the last kind set, and OnClick buys whatever
-	/// the most recent ShowAvailableItems picked.
-	/// </summary>
-	private static bool isWeapon;
+	private bool isWeapon;
 	
-	private static DatabaseInformation.Weapons unlockedWeapon;
-	private static DatabaseInformation.PowerUps unlockedPowerUp;
+	private DatabaseInformation.Weapons unlockedWeapon;
+	private DatabaseInformation.PowerUps unlockedPowerUp;
 	
 	/// <summary>
 	/// Name is matched case-insensitively against the database names. An empty name matches

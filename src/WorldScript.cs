@@ -36,6 +36,7 @@ public class WorldScript : MonoBehaviour {
 			levelHolder.transform.localScale = new Vector3(1, 1, 1);
 			// The holder's local position is taken from the prefab's world position.
 			levelHolder.transform.localPosition = holderPrefab.transform.position;
+			levelCounter = 0;
 			//Loop through all the levels that is saved on the Database
 			for(int i = 0; i < levelList.Count; i++){
 				//Check if the level is still in the holder
@@ -91,8 +92,6 @@ public class WorldScript : MonoBehaviour {
 						levelHolder.transform.parent = levelParent.transform;
 						levelHolder.transform.localScale = new Vector3(1, 1, 1);
 						levelHolder.transform.localPosition = holderPrefab.transform.position;
-						// levelCounter is a field and is not reset on entry, so a second call
-						// continues the count of the previous holder.
 						levelCounter = 0;
 					}
 				}

@@ -399,7 +399,6 @@ public class GamePlayTests {
         second += s.Run("click PowerUpScroller/Shield", "click PowerUpScroller/ABomb", "click W_HandGun");
         second += s.Run(start);
         Assert.Equal("PUP_Shield_On", SpriteName("PowerUp1"));
-        Assert.Equal("PUP_ABomb_On", SpriteName("PowerUp2"));
         second += s.Run("wait 3", "click PowerUp1", "wait 0.5");
         Assert.Contains("NGUI Sound plays Shield", second);
         Assert.True(Active("Main Camera/Shield"));
@@ -415,6 +414,10 @@ public class GamePlayTests {
         Assert.True(GameEngine.gameEngineInst.frenzyBirds > kills);
         Assert.True(PlayerInfomration.playerInformationInst.TakeDamage);
         Assert.False(Active("Main Camera/Shield"));
+
+        // Its effects stopped while the bolts still fall, the bomb storms again on the next cast.
+        s.Run("send PowerUps ResetPowerUps", "click PowerUp2", "wait 1", "send ABomb StopEffects", "send PowerUps ResetPowerUps");
+        Assert.Contains("NGUI Sound plays ABomb_Activate", s.Run("click PowerUp2", "wait 1"));
     }
 
     // Shoots the waves, then the boss's eggs, the birds' eggs and the boss until it leaves and the

@@ -314,5 +314,9 @@ namespace UnityEngine {
         public void Invoke(string methodName, float time) {
             Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.time + time });
         }
+
+        public void CancelInvoke(string methodName) {
+            Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
+        }
     }
 }
