@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 public class AnalyticsTests {
-    // J35: each FlurryAgent call reaches the Java side, the HashMap's pairs included.
+    // Each FlurryAgent call reaches the Java side, the HashMap's pairs included.
     [Fact]
     public void EachCallReachesTheJavaSide() {
         string printed = Session.Capture(() => {

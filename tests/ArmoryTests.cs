@@ -3,7 +3,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// The armory and the shops of the main menu (J12 to J16), driven by typed commands.
+// The armory and the shops of the main menu, driven by typed commands.
 public class ArmoryTests {
 
     static string Text(string path) {

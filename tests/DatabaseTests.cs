@@ -7,7 +7,7 @@ using Microsoft.Data.Sqlite;
 using UnityEngine;
 using Xunit;
 
-// The database (J1, J2): copied once and kept, and every DatabaseGetter call against the shipped
+// The database: copied once and kept, and every DatabaseGetter call against the shipped
 // schema, checked against the rows of the files themselves.
 public class DatabaseTests {
 
@@ -54,7 +54,7 @@ public class DatabaseTests {
         return GameObject.Find("CopyDB");
     }
 
-    // J1: the first start copies the seed to the data folder; a second start on that folder keeps
+    // The first start copies the seed to the data folder; a second start on that folder keeps
     // the saved file, so the progress made through the game's calls survives.
     [Fact]
     public void ASecondStartKeepsTheProgressOfTheFirst() {
@@ -83,7 +83,7 @@ public class DatabaseTests {
         Assert.Equal(25000, Number(Seed(second), "SELECT COINS FROM T_PLAYER"));
     }
 
-    // J1: SQLiteManager.Instance is one manager, kept with CopyDB and its open database across a
+    // SQLiteManager.Instance is one manager, kept with CopyDB and its open database across a
     // scene load.
     [Fact]
     public void TheManagerAndTheDatabaseSurviveASceneLoad() {
@@ -101,7 +101,7 @@ public class DatabaseTests {
         Assert.Equal(25000, DatabaseGetter.GetPlayerInformation().coins);
     }
 
-    // J2: every read returns the seeded new game, as the rows of the file hold it.
+    // Every read returns the seeded new game, as the rows of the file hold it.
     [Fact]
     public void ReadsReturnTheSeededRows() {
         Session s = new Session();
@@ -196,7 +196,7 @@ public class DatabaseTests {
         Assert.Equal(0, DatabaseGetter.GetTotalStars());
     }
 
-    // J2: every write changes what it says, as the getters and the rows of the saved file show.
+    // Every write changes what it says, as the getters and the rows of the saved file show.
     [Fact]
     public void WritesAreReadBack() {
         Session s = new Session();
@@ -287,7 +287,7 @@ public class DatabaseTests {
         Assert.Equal(new[] { 50700, 58 }, new[] { p.coins, p.gems });
     }
 
-    // J2: after progress in every table it touches, ResetGameVariable leaves the saved file equal
+    // After progress in every table it touches, ResetGameVariable leaves the saved file equal
     // to the seed, table by table.
     [Fact]
     public void ResetGameVariableRestoresTheSeed() {

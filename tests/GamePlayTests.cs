@@ -94,7 +94,7 @@ public class GamePlayTests {
         return Active("WinRoot");
     }
 
-    // J20-J26, J29: W1 L1 from the menu, every bird shot without a hit taken: three stars, the
+    // W1 L1 from the menu, every bird shot without a hit taken: three stars, the
     // star rewards, the ShotGun card, level 2, slot 2 and the run saved; replayed, the replay rewards.
     [Fact]
     public void FirstLevelWonWithThreeStarsThenReplayed() {
@@ -178,7 +178,7 @@ public class GamePlayTests {
         return PlayerInfomration.playerInformationInst.health;
     }
 
-    // J26, J30: W1 L2's shooters' eggs: one shot in the air, the others hurt (bar, outline, combo);
+    // W1 L2's shooters' eggs: one shot in the air, the others hurt (bar, outline, combo);
     // at 0 health the revive offer counts down; revived once under a freeze, then lost for good.
     [Fact]
     public void LevelLostRevivedOnceThenLostForGood() {
@@ -221,7 +221,7 @@ public class GamePlayTests {
         Assert.Equal(1f, Time.timeScale);
     }
 
-    // J24: with HandGun and ShotGun held, a tap on the sky spends a shot and hits nothing; an
+    // With HandGun and ShotGun held, a tap on the sky spends a shot and hits nothing; an
     // empty clip reloads and ignores taps meanwhile; the weapon buttons switch; an explosive and a
     // crate shot; a cleared wave brings the next with the recharge button lit.
     [Fact]
@@ -277,7 +277,7 @@ public class GamePlayTests {
         return n;
     }
 
-    // J24: with the first weapon slot left empty, the weapon that fires shows as selected.
+    // With the first weapon slot left empty, the weapon that fires shows as selected.
     [Fact]
     public void TheFiringWeaponShowsSelectedWhenTheFirstSlotIsEmpty() {
         Session s = new Session();
@@ -293,7 +293,7 @@ public class GamePlayTests {
         Assert.Equal((shot.ammo - 1) + "/" + shot.clip, Text("Weapon2/Ammo"));
     }
 
-    // J31, J25: the frenzy level (W1 L17). In wave 1 only the explosive is shot, once birds fly
+    // The frenzy level (W1 L17). In wave 1 only the explosive is shot, once birds fly
     // near it: its blast kills them as one multi-kill; the other birds cross the view and leave
     // uncounted. The later waves shot, the count is shown against the world's most and saved.
     [Fact]
@@ -335,7 +335,7 @@ public class GamePlayTests {
         return Game.Resolve(path).GetComponent<UISprite>().fillAmount;
     }
 
-    // J27: two loadouts on W1 L1, Freeze and Homing, then Shield and the A-bomb, each cast from its
+    // Two loadouts on W1 L1, Freeze and Homing, then Shield and the A-bomb, each cast from its
     // slot, cooling down (scaled by cooldown_perc) and refused while cooling.
     [Fact]
     public void EachPowerUpCastFromItsSlot() {
@@ -462,7 +462,7 @@ public class GamePlayTests {
         return paid;
     }
 
-    // J28, J29: W1 L8's mini boss: its first kill pays 5000, the Eiffel tower is saved and shown
+    // W1 L8's mini boss: its first kill pays 5000, the Eiffel tower is saved and shown
     // with its anthem; played again, the repeat reward.
     [Fact]
     public void MiniBossWonThenRepeated() {
@@ -484,7 +484,7 @@ public class GamePlayTests {
         Assert.Equal(1000, BossLevel(s, 8, out printed));
     }
 
-    // J28, J29: W1 L16's boss: shields every 15 damage, its first kill pays 10000 and saves the
+    // W1 L16's boss: shields every 15 damage, its first kill pays 10000 and saves the
     // Statue of Liberty; played again, the repeat reward.
     [Fact]
     public void BossWonThenRepeated() {
@@ -501,7 +501,7 @@ public class GamePlayTests {
         Assert.Equal(2000, BossLevel(s, 16, out printed));
     }
 
-    // J22, J32: W1 L3 brings Harley in: its tutorial holds the waves until closed. The pause
+    // W1 L3 brings Harley in: its tutorial holds the waves until closed. The pause
     // screen's menu buttons give way to the armory help, whose OK opens the armory tutorial.
     [Fact]
     public void HarleyTutorialThenArmoryHelp() {
@@ -532,7 +532,7 @@ public class GamePlayTests {
         Assert.False(Active("MainMenuUI"));
     }
 
-    // J33: the pause screen's buy-coins screen hides it: a transfer refused for too few coins, one
+    // The pause screen's buy-coins screen hides it: a transfer refused for too few coins, one
     // confirmed and saved, a gem bundle; closing it brings the pause screen back.
     [Fact]
     public void InGameTransferAndOneRefused() {
@@ -540,7 +540,7 @@ public class GamePlayTests {
         DatabaseGetter.AddCoinsGems(100000, 0);
         DatabaseGetter.UnlockPowerUpSlot(2);
         string play = Load(s, 1, 1);
-        // J21: a slot with no power-up bought to fill it shows locked.
+        // A slot with no power-up bought to fill it shows locked.
         Assert.True(Game.Resolve("SPowerUp2").GetComponent<PowerUpHolderStatus>().unlocked);
         Assert.Equal("Holder_PowerUp_Off", SpriteName("SPowerUp2"));
         play += s.Run("click W_HandGun") + s.Run(start) + s.Run("click Pause", "click PauseHolder/BuyCoins");
@@ -576,7 +576,7 @@ public class GamePlayTests {
         Assert.True(Active("PauseRoot"));
     }
 
-    // J29: W1 L9 first won: the Shield's card shows its price; a tap on it buys it.
+    // W1 L9 first won: the Shield's card shows its price; a tap on it buys it.
     [Fact]
     public void NewItemCardBought() {
         Session s = new Session();
@@ -604,7 +604,7 @@ public class GamePlayTests {
         Assert.True(Active("WinHolder/TotalCoins"));
     }
 
-    // J18 in GamePlay: ScreenSizeSupportGame fits the roots to a 4:3 and a 16:10 screen.
+    // In GamePlay, ScreenSizeSupportGame fits the roots to a 4:3 and a 16:10 screen.
     [Theory]
     [InlineData(1024, 768, 1278, -0.14f)]
     [InlineData(1280, 800, 1136, -0.10f)]

@@ -3,7 +3,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// The main menu, the Story and Ending scenes (J3 to J11, J17 to J19, J34), driven by typed commands.
+// The main menu, the Story and Ending scenes, driven by typed commands.
 public class MainMenuTests {
 
     static bool Active(string path) {
