@@ -38,8 +38,8 @@ public class BirdsTutorial : MonoBehaviour
             {
                 PlayerPrefs.SetInt("Ground", 1);
                 // The name passed in must match a GameObject name in theBirds and theInfo,
-                // ignoring case. theSounds must have at least as many entries as the highest index
-                // used here, which is 8.
+                // ignoring case. theSounds must hold nine entries, as the highest index used here
+                // is 8.
                 ShowCorrectTutorial("Bird_Ground");
                 NGUITools.PlaySound(theSounds[0]);
                 return true;
