@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BossEgg : UnityEngine.MonoBehaviour {
+public class BossEgg : MonoBehaviour {
     public int damage;
     public UnityEngine.GameObject explosionLocation;
     public UnityEngine.GameObject particle_explostion;
@@ -9,8 +9,6 @@ public class BossEgg : UnityEngine.MonoBehaviour {
     private UnityEngine.Quaternion originRotation;
     private UnityEngine.Vector3 originPosition;
     private bool hitPlayer;
-    public BossEgg() {
-    }
     private void Start() {
         // The shake offsets from the camera's resting pose recorded by CameraBehavior in its
         // Start, so the camera returns near that pose rather than drifting.

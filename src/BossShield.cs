@@ -1,11 +1,9 @@
 using System.Collections;
 using UnityEngine;
 
-public class BossShield : UnityEngine.MonoBehaviour {
+public class BossShield : MonoBehaviour {
     private bool shrink;
     private bool grow = true;
-    public BossShield() {
-    }
     private void Start() {
     }
     /// <summary>

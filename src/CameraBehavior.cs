@@ -1,10 +1,8 @@
 using UnityEngine;
 
-public class CameraBehavior : UnityEngine.MonoBehaviour {
+public class CameraBehavior : MonoBehaviour {
     public Vector3 camPosition;
     public Quaternion camRotation;
-    public CameraBehavior() {
-    }
     /// <summary>
     /// Records the resting pose that BossEgg shakes around; Start order matters if an egg spawns in
     /// the same frame.

@@ -1,11 +1,9 @@
 using UnityEngine;
 
-public class ChangeWorldMusic : UnityEngine.MonoBehaviour {
+public class ChangeWorldMusic : MonoBehaviour {
     public AudioClip Sound_World1;
     public AudioClip Sound_World2;
     public AudioClip Sound_World3;
-    public ChangeWorldMusic() {
-    }
     /// <summary>
     /// Worlds other than 1 to 3 leave the clip already on the AudioSource and still play it.
     /// </summary>

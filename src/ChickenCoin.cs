@@ -1,9 +1,7 @@
 using UnityEngine;
 
-public class ChickenCoin : UnityEngine.MonoBehaviour {
+public class ChickenCoin : MonoBehaviour {
     public GameObject particleShine;
-    public ChickenCoin() {
-    }
     /// <summary>
     /// Faces the camera, spawns a shine effect, and lives 1.25 seconds while rising one unit per
     /// second.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ComboSystem : UnityEngine.MonoBehaviour {
+public class ComboSystem : MonoBehaviour {
     public static ComboSystem comboSystemInst;
     public GameObject multiplierUI;
     public GameObject doubleKill;
@@ -38,8 +38,6 @@ public class ComboSystem : UnityEngine.MonoBehaviour {
     private Vector3 multiPos;
     private Vector3 multiPosNGUI;
     private Vector3 multiPosCheck;
-    public ComboSystem() {
-    }
     private void Start() {
         comboSystemInst = this;
         ComboReset();

@@ -2,12 +2,10 @@ using System.Collections;
 using System.IO;
 using UnityEngine;
 
-public class CopyDBFile : UnityEngine.MonoBehaviour {
+public class CopyDBFile : MonoBehaviour {
     public SQLiteDB db;
     private string log;
     private string db_Name = "PNamNam.db";
-    public CopyDBFile() {
-    }
     /// <summary>
     /// Persists across scenes and copies the bundled database from StreamingAssets, read through
     /// WWW since that path may not be a plain file on device.

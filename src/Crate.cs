@@ -1,14 +1,12 @@
 using UnityEngine;
 
-public class Crate : UnityEngine.MonoBehaviour {
+public class Crate : MonoBehaviour {
     public GameObject cratePanel;
     public GameObject particleCrate;
     public GameObject selectedGift;
     public AudioClip Sound_Destroy;
     public AudioClip Sound_Gift;
     private bool applyGift = true;
-    public Crate() {
-    }
     public void Create(Vector3 FarPosition) {
         // Spawns just above the top of the view (viewport y 1.1) at a random horizontal spot, at
         // the same depth as FarPosition.

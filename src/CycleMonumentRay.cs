@@ -1,9 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-public class CycleMonumentRay : UnityEngine.MonoBehaviour {
-    public CycleMonumentRay() {
-    }
+public class CycleMonumentRay : MonoBehaviour {
     private void Start() {
         StartCoroutine("CycleRay");
     }
