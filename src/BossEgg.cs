@@ -22,8 +22,8 @@ public class BossEgg : MonoBehaviour {
     private void OnTriggerEnter(Collider collision) {
         if (collision.gameObject.tag == "Player") {
             PlayerInfomration.playerInformationInst.DecreaseHealth(damage);
-            // A stored Vibration value of 0 means vibration is on; any other value, or no key,
-            // suppresses it only when set non-zero.
+            // A stored Vibration value of 0, or no key, means vibration is on; any other value
+            // suppresses it.
             if (PlayerPrefs.GetInt("Vibration") == 0) {
                 Handheld.Vibrate();
             }

@@ -46,8 +46,8 @@ public class Explosives : MonoBehaviour {
 		
 		
 		 
-		// Any collider at all counts here, including non-bird ones, so a reward is paid even when
-		// multiKill is still 0.
+		// Any collider at all counts here, including non-bird ones, so the reward is called even
+		// when multiKill is still 0, and then pays nothing.
 		if(hitColliders.Length >0)
 		{
 			PlayerInfomration.playerInformationInst.IncreaseCoinsGemsAndXp(ComboSystem.comboSystemInst.ApplyCoinsMultiKill(GameEngine.gameEngineInst.multiKill, gameObject.transform.position   ), 

@@ -177,8 +177,8 @@ public class PlayerInfomration : MonoBehaviour
     {
         #region DamageOutline
 
-        // A copy of each damage outline is spawned under its holder for every hit, so this runs
-        // once for each point of damage dealt.
+        // A copy of each damage outline is spawned under its holder once per hit, whatever the
+        // damage dealt.
         GameObject tempLeft = Instantiate(LDamageLeft, LDamageLeft.transform.position, LDamageLeft.transform.rotation) as GameObject;
 
         tempLeft.transform.parent = damageLeft.transform;
