@@ -125,7 +125,7 @@ public class Armageddon : MonoBehaviour {
 		GameObject[] Birds = GameObject.FindGameObjectsWithTag("Birds");
 		foreach (GameObject bird in Birds){
 			if(bird.activeSelf && bird.renderer.isVisible && bird.collider.enabled){
-				bird.GetComponent<global::Birds>().BirdHit(damage);
+				bird.GetComponent<Birds>().BirdHit(damage);
 			}
 		}
 		

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class BossEgg : MonoBehaviour {
     public int damage;
-    public UnityEngine.GameObject explosionLocation;
-    public UnityEngine.GameObject particle_explostion;
+    public GameObject explosionLocation;
+    public GameObject particle_explostion;
     private float shake_decay;
     private float shake_intensity;
-    private UnityEngine.Quaternion originRotation;
-    private UnityEngine.Vector3 originPosition;
+    private Quaternion originRotation;
+    private Vector3 originPosition;
     private bool hitPlayer;
     private void Start() {
         // The shake offsets from the camera's resting pose recorded by CameraBehavior in its

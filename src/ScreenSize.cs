@@ -30,7 +30,7 @@ public class ScreenSize: MonoBehaviour {
         int height = Screen.height;
         int aspectRatio = 0;
 
-        float newValue = Mathf.Round((((float)width / (float)height) * 100))/100;
+        float newValue = Mathf.Round((((float)width / height) * 100))/100;
 
         if (newValue == 1.33f)  //Ipad 4:3 
         {
