@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One equipment slot on the loadout screen. The WeaponStatus buttons write into id, level, wName
+/// One weapon slot on the loadout screen. The WeaponStatus buttons write into id, level, wName
 /// and empty when they equip into it.
 /// </summary>
 public class WeaponHolderStatus : MonoBehaviour {
