@@ -9,7 +9,7 @@ public class CycleMonumentRay : MonoBehaviour {
         while (true) {
             // Waits 3, 4 or 5 seconds, as the integer Range excludes 6, then restarts the ray's
             // particles if they have stopped.
-            yield return new WaitForSeconds((float)Random.Range(3, 6));
+            yield return new WaitForSeconds(Random.Range(3, 6));
             if (!gameObject.activeSelf) {
                 gameObject.SetActive(true);
             }
