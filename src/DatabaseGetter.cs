@@ -58,8 +58,8 @@ public class DatabaseGetter
         try
         {
             //Grab the variable in the gameobject that has a component of CopyDBFile called db
-            SQLiteDB sqlPath = GameObject.Find("CopyDB").GetComponent<CopyDBFile>().db;
-            return sqlPath;
+            SQLiteDB sqlDB = GameObject.Find("CopyDB").GetComponent<CopyDBFile>().db;
+            return sqlDB;
         }
         catch (Exception excep)
         {
